@@ -1,0 +1,21 @@
+/*
+ * Bundles a sender, a message name and an optional Hashtable payload into one notification object.
+ */
+using System.Collections;
+using UnityEngine;
+
+public class clNotification {     
+	public Component pSender;
+	public string pName;
+	public Hashtable pData;
+	public clNotification(Component aSender, string aName) {
+		pSender = aSender;
+		pName = aName;
+	}
+
+	public clNotification(Component aSender, string aName, Hashtable aData) {
+		pSender = aSender;
+		pName = aName;
+		pData = aData;
+	}
+}
