@@ -55,10 +55,10 @@ public class clBestScoreLocator : MonoBehaviour
 			}
 			else if (!hasDoneNewBestSound && clGameData.pProperties.pScore > clMaestro.currentBestScore)
 			{
-				clGameRefs.pSoundManager.mPlaySound (clSoundManager.cBEST_SCORE_LOCATOR);
+				clGameRefs.pSoundManager.mPlaySound (clGameDefs.cSOUND_NEW_BEST);
 				faderText.FadeOut (false);
 				hasDoneNewBestSound = true;
-                clMissionSystem.NotifyMissionEvent(MissionEvent.NEW_BEST_SCORE_IN_GAME, 1, null);
+                clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_BEAT_BEST_SCORE, 1, null);
 			}
 		}
 	}

@@ -235,13 +235,13 @@ public class clCoin : clEnemyBase
         {
             
             clGameData.pProperties.pTokens++;
-            clMissionSystem.NotifyMissionEvent(MissionEvent.COLLECT_COIN, 2, null);
+            clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_GOT_CURRENCY, 2, null);
         }
         else
         {
-            clMissionSystem.NotifyMissionEvent(MissionEvent.COLLECT_COIN, 1, null);
+            clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_GOT_CURRENCY, 1, null);
         }
-		clGameRefs.pSoundManager.mPlaySound (clSoundManager.cPICK_COIN);
+		clGameRefs.pSoundManager.mPlaySound (clGameDefs.cSOUND_COIN);
 		mFireParticle ("Coin", mr.transform.position, false);
 		Kill();
 	}

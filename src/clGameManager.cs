@@ -166,7 +166,7 @@ public class clGameManager : MonoBehaviour
             case enMenuCtrl.FadeIn:
             {
                 //  Make the screen visible.
-                if (!clScreenFader.mFade (-10, Color.white, 1.0f, 0.0f, 0.25f))
+                if (!clScreenFader.mFade (-10, Color.white, 1.0f, 0.0f, 0.25f, true))
                 {
                     pMainMenu = enMenuCtrl.Idle;
                 }
@@ -200,8 +200,8 @@ public class clGameManager : MonoBehaviour
         mCreateHUD ();
         clGameRefs.pMainCamera.pScript.ResetForNewRound ();
         clMissionSystem.ResetMissionSlotsForNewRun ();
-        clMissionSystem.NotifyMissionEvent (clMissionSystem.enMissionType.OnePlay, 1);
-        clMissionSystem.NotifyMissionEvent (clMissionSystem.enMissionType.TotalPoints, 0);
+        clMissionSystem.NotifyMissionEvent (clMissionDefs.MISSION_EVENT_PLAY_GAME, 1, null);
+        clMissionSystem.NotifyMissionEvent (clMissionDefs.MISSION_EVENT_SCORE, 0, null);
 
         //  Set-up for countdown process.
         pStartSeq = enStartSeq.FadeIn;
@@ -215,9 +215,9 @@ public class clGameManager : MonoBehaviour
 
         if (clGameData.pGame.pRunning == true) {
             if (tutorial) {
-                clGameData.pGame.pStart = clGameData.enGameStart.Start_New;
+                clGameData.pGame.pStart = clGameData.enGameStart.Tutorial;
             } else {
-                clGameData.pGame.pStart = clGameData.enGameStart.Start_Continue;
+                clGameData.pGame.pStart = clGameData.enGameStart.Normal;
             }
             
         }   
@@ -243,7 +243,7 @@ public class clGameManager : MonoBehaviour
             case enStartSeq.FadeIn:
             {
                 //  Make the screen visible.
-                if (!clScreenFader.mFade (-10, Color.white, 1.0f, 0.0f, 0.25f))
+                if (!clScreenFader.mFade (-10, Color.white, 1.0f, 0.0f, 0.25f, true))
                 {
                     pStartSeq = enStartSeq.PlayerControl;
                 }
@@ -411,7 +411,7 @@ public class clGameManager : MonoBehaviour
     //////////
     public void mEventPlayerGameOver ()
     {
-        clMissionSystem.NotifyMissionEvent (clMissionSystem.enMissionType.DistanceInOneRun, clGameData.pProperties.pScore);
+        clMissionSystem.NotifyMissionEvent (clMissionDefs.MISSION_EVENT_SCORE, clGameData.pProperties.pScore, null);
         clMissionSystem.EvaluateMissionSlotsCompletion ();
 
         //  No more game.

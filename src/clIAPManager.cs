@@ -218,7 +218,7 @@ public class clIAPManager : MonoBehaviour {
 
 		switch(pPrgCtrl){
 		case enPrgCtrl.FadeIn:
-			pPopUpID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(cPopupType.BG, clLocStrings.cLST_POPUP_TITLE_PLEASE_WAIT[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_CONNECTING_TO_THE_STORE[clGameData.pLocalization.pLanguageIdx], string.Empty, false, 0f, true);
+			pPopUpID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_NO_BUTTONS_SPINNER, clLocStrings.cLST_POPUP_TITLE_PLEASE_WAIT[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_CONNECTING_TO_THE_STORE[clGameData.pLocalization.pLanguageIdx], string.Empty, false, 0f, true);
 			pPrgCtrl = enPrgCtrl.PopUp;
 			break;
 

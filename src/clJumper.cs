@@ -133,7 +133,7 @@ public class clJumper : MonoBehaviour
 		{
 			headStartCount = clEngine.MOD_HeadStart;
 			headStartMode = true;
-			clMissionSystem.NotifyMissionEvent(EMissionEvents.HEADSTART, 1, null );
+			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_HEADSTART, 1, null );
 		}
 
 		headStartDisableInvincibleElapsedTime = -1.0f;
@@ -238,7 +238,7 @@ public class clJumper : MonoBehaviour
                     jumpInterpolation = 1.0f;
                     isJumping = false;
 
-				    clGameRefs.pSoundManager.mPlaySound( SoundIndex.ATTACH );
+				    clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_LAND );
                 }
 
                 theMesh.transform.position = transform.position;
@@ -249,8 +249,8 @@ public class clJumper : MonoBehaviour
                 isJumping = true;
                 jumpInterpolation = 0.0f;
 
-			    clGameRefs.pSoundManager.mPlaySound( SoundIndex.JUMP );
-				clMissionSystem.NotifyMissionEvent(EMissionEvents.JUMP, 1, null );
+			    clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_JUMP );
+				clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_JUMP, 1, null );
             }
 
             if( isJumping == true )
@@ -620,7 +620,7 @@ public class clJumper : MonoBehaviour
 
 	public void ReviveSuccess()
 	{		
-		clMissionSystem.NotifyMissionEvent(EMissionEvents.REVIVE, 1, null );
+		clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_REVIVE, 1, null );
 
 		reviveSparks.SetActive (false);
 

@@ -290,9 +290,9 @@ public class clMenuManager : MonoBehaviour {
 	public void IOS_MSG_SHARE_COMPLETED(string msg)
 	{
 		if(shareIntent == cSHARE_INTENT_CHARACTER)
-			clMissionSystem.NotifyMissionEvent(clMissionSystem.eMission.SHARE_SKINS, 1);
+			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SHARE_CHAR, 1, null);
 		else
-			clMissionSystem.NotifyMissionEvent(clMissionSystem.eMission.SHARE_DEATH, 1);
+			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SHARE_SCORE, 1, null);
 			
 		shareIntent = cSHARE_INTENT_SCORE;
 	}

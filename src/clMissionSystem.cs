@@ -558,7 +558,7 @@ public class clMissionSystem : MonoBehaviour
 	                        }
 	                        feedbackScript.SetText (clMissionLocStrings.cMSTR_MISSION_COMPLETED[clGameData.pLocalization.pLanguageIdx]);  
 
-	                        clGameRefs.pSoundManager.mPlaySound (clSoundManager.cQUEST_COMPLETE);
+	                        clGameRefs.pSoundManager.mPlaySound (clGameDefs.cSOUND_MISSION_COMPLETED);
 	                    }
 	                    else
 	                    {

@@ -179,10 +179,10 @@ public class clPopupEarnedStars : clPopup
             giftAnimator.Play(cANIM_GIFT_POP, 0);
 
             // play the gift open fx
-            clGameRefs.pSoundManager.mPlaySound((int)clGameDataSoundEffects.SFX_EARN_STARS_TAP);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_GIFT_POP);
 
             // play the gift rewad fx
-            clGameRefs.pSoundManager.mPlaySound((int)clGameDataSoundEffects.SFX_EARN_STARS_AMOUNT_TAP);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CURRENCY_INC_LOOP);
 
             // Move to the wait for events state
             currentState = cSTATE_WAIT_REWARD_AMOUNT_EVENT;
@@ -228,7 +228,7 @@ public class clPopupEarnedStars : clPopup
                     giftEventReceiver.ResetEvents();
 
                     // play the sfx for enable the buttons
-                    clGameRefs.pSoundManager.mPlaySound((int)clGameDataSoundEffects.SFX_POPUP_PING);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_PING);
 
                     // Move to the wait for the player decision state
                     currentState = cSTATE_WAIT_PLAYER_DECISION;
@@ -248,7 +248,7 @@ public class clPopupEarnedStars : clPopup
                     mFireParticle("GiftConfeti", pivotGift.transform.position, false);
 
                     // play the gift rewad fx
-                    clGameRefs.pSoundManager.mPlaySound((int)clGameDataSoundEffects.SFX_EARN_STARS_AMOUNT_TAP);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CURRENCY_INC_LOOP);
 	            }
 
                 // wait for the even or timeout to show the reward amount
@@ -289,7 +289,7 @@ public class clPopupEarnedStars : clPopup
 	            if (elapsedTime > 1.5f)
                 {
                     // play the sfx for enable the buttons
-                    clGameRefs.pSoundManager.mPlaySound((int)clGameDataSoundEffects.SFX_POPUP_PING);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_PING);
 
                     // Scale OUT the amount with property animator
                     amountAnimator.Play(cANIM_AMOUNT_DROP, 0);
@@ -319,7 +319,7 @@ public class clPopupEarnedStars : clPopup
                     if (allowOneMoreWithVideoReward == false)
                     {
                         // play the sfx for enable the buttons
-                        clGameRefs.pSoundManager.mPlaySound((int)clGameDataSoundEffects.SFX_POPUP_PING);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_PING);
 
                         // request the lower buttons appears
                         pivotBtnClose.SpringToShowingPosition();

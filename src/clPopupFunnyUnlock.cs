@@ -45,7 +45,7 @@ public class clPopupFunnyUnlock : clPopup
 
         // play the funny sound
         clGameRefs.pSoundManager.mStopMusic();
-        clGameRefs.pSoundManager.mPlaySound((int)clGameDataSoundEffects.SFX_UNLOCK_NEW_BALL);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UNLOCK_PLAYER);
 
         // retrieve the ball to be unlocked and assign the appropriate material
 	    int ballId = BallToBeUnlockedIndex;
@@ -151,7 +151,7 @@ public class clPopupFunnyUnlock : clPopup
         {
             Texture2D tex = clShareBuffer.instance.shareImage;
             string text = clLocStrings.cLST_SHARE_CHECK_MY_UNLOCK[clGameData.pLocalization.pLanguageIdx];
-            clMenuManager.shareIntent = clMenuManager.eShareIntend.ShareBallUnlock;
+            clMenuManager.shareIntent = clMenuManager.cSHARE_INTENT_CHARACTER;
             clAndroidTools.ShareScreenshot(tex, text, string.Empty);
             clMissionSystem.NotifyMissionEvent(8, 1, null);
         }

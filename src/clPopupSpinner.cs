@@ -78,7 +78,7 @@ public class clPopupSpinner : clPopup {
 		sndAccForce = 0.0f;
 		sndNotchCapElasedTime = 0.0f;
 		sndHasStoppedSpinLoop = false;
-		clGameRefs.pSoundManager.mPlaySound((int)AppSoundManager.SFX.SPINNER_ARROW);		
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SPIN_NOTCH);		
 		
 		currentPrizeIndex = 0;
 	}
@@ -90,7 +90,7 @@ public class clPopupSpinner : clPopup {
 
 	public void NTF_START_SPINNER(){
 		clMissionSystem.NotifyMissionEvent( 16, 1, null );
-		clGameRefs.pSoundManager.mPlaySound((int)AppSoundManager.SFX.SPINNER_HUM, true);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SPIN_LOOP, true);
 		mFireParticle("StartSpinner", Vector3.zero);			
 		
 
@@ -160,7 +160,7 @@ public class clPopupSpinner : clPopup {
 			sndPrizeCapElapsedTime -= Time.deltaTime;
 			if(hasSwappedPosition && sndPrizeCapElapsedTime <= 0.0f){
 				sndPrizeCapElapsedTime = (currentForce > forceCap)? 0.03f : 0.02f;
-				clGameRefs.pSoundManager.mPlaySound((int)AppSoundManager.SFX.SPINNER_SPOT_A+sndSpinLastNote);						
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SPIN_NOTE_1+sndSpinLastNote);						
 				sndSpinLastNote++;
 				if(sndSpinLastNote > 3)
 					sndSpinLastNote = 0;
@@ -171,7 +171,7 @@ public class clPopupSpinner : clPopup {
 			sndNotchCapElasedTime -= Time.deltaTime;
 
 			if(!sndHasStoppedSpinLoop && force < 300.0f){
-				clGameRefs.pSoundManager.mStopSound((int)AppSoundManager.SFX.SPINNER_HUM);				
+				clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_SPIN_LOOP);				
 				sndHasStoppedSpinLoop = true;
 			}
 			
@@ -179,13 +179,13 @@ public class clPopupSpinner : clPopup {
 			{
 				sndNotchCapElasedTime = 0.1f;
 				sndAccForce = 0.0f;
-				clGameRefs.pSoundManager.mPlaySound((int)AppSoundManager.SFX.SPINNER_NOTCH);						
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SPIN_NOTCH);						
 			}
 			break;
 		case STATE_PRIZE_SELECT:
 			needleFader.FadeOut(false);
 			SpringOutPrizeList();
-			clGameRefs.pSoundManager.mPlaySound((int)AppSoundManager.SFX.SPINNER_END);						
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SPIN_WIN);						
 			mFireParticle("StartSpinner", Vector3.zero);			
 
 			switch(prizeList[currentPrizeIndex].prizeType)

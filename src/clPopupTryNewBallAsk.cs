@@ -31,7 +31,7 @@ public class clPopupTryNewBallAsk : clPopup {
 			Debug.Log("ERROR: Null components found on popup: "+gameObject.name);
 		}
 
-		clGameRefs.pSoundManager.mPlaySound((int)AppSoundManager.SFX.TRY_NEW_BALL_ALERT);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PROMPT_TRY_NEW_BALL);
 		int targetIndex = BallToBeShowcasedIndex;
 		ball.GetComponent<Renderer>().material = clThemeManager.GetInstance().playerMaterials[targetIndex];
 

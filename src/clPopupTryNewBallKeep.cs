@@ -55,7 +55,7 @@ public class clPopupTryNewBallKeep : clPopup {
 			Debug.Log("ERROR: Null components found on popup: "+gameObject.name);
 		}
 		
-		clGameRefs.pSoundManager.mPlaySound((int)AppSoundManager.SFX.TRY_NEW_BALL_ALERT);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PROMPT_TRY_NEW_BALL);
 		
 		int targetIndex = BallToBeShowcasedIndex;
 		ball.GetComponent<Renderer>().material = clThemeManager.GetInstance().playerMaterials[targetIndex];
@@ -121,7 +121,7 @@ public class clPopupTryNewBallKeep : clPopup {
 						txtCaption.transform.localScale = clLocStrings.cLVEC_LST_POPUP_TRY_NEW_BALL_NEW_BALL_UNLOCKED[clGameData.pLocalization.pLanguageIdx];
 						
 						mFireParticle("UnlockConfeti", confetiPivot.position, false);
-						clGameRefs.pSoundManager.mPlaySound( (int)AppSoundManager.SFX.LEVEL_COMPLETE_STAR ); // Awww Yeah Sound!!!!
+						clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_UNLOCK_PLAYER ); // Awww Yeah Sound!!!!
 					}else{						
 						WarnEngine();
 						elapsedTime=0f;

@@ -252,7 +252,7 @@ public class clSWBStoreProduct : clSwipeControlBlock {
 	}
 
 	public void SimulateShareTouch() {
-		clGameRefs.pSoundManager.mPlaySound (eSFXType.TOUCH, false);
+		clGameRefs.pSoundManager.mPlaySound (clGameDefs.cSOUND_CLICK_TAP, false);
 	}
 
 	public void RefreshCost() {

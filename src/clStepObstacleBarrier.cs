@@ -259,7 +259,7 @@ public class clStepObstacleBarrier : clStepObstacle {
 
     public override void Explode()
     {
-        clMissionSystem.NotifyMissionEvent(12, 1);
+        clMissionSystem.NotifyMissionEvent(12, 1, null);
 
         PlayExplosionSound();
 

@@ -219,7 +219,7 @@ public class clStepObstacleMover : clStepObstacle {
         PlaceBestScoreLocator();
     }
     delayedColliderDisableCounter = 0; currentState = STATE_GROW; currentInterpolationValue = 0;
-    clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.eSoundNames.hole_appear);
+    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BARRIER);
     // Restarting the interpolator and snapping the collider to pose A make each appearance start
     // its movement from the same pose.
     interpolator.reset();
@@ -266,7 +266,7 @@ public class clStepObstacleMover : clStepObstacle {
   /// still awards its point.
   /// </summary>
   public override void Explode() {
-  	clMissionSystem.NotifyMissionEvent(clMission.eEventType.ObstacleDestroyed, 1, null);
+  	clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_BREAK_OBSTACLE, 1, null);
     PlayExplosionSound();
     switch (obstacleType) {
       case eObstacleType.MACHINE_UPDOWN:

@@ -167,7 +167,7 @@ public class clStepObstacleUpDown : clStepObstacle {
         PlaceBestScoreLocator();
     }
     delayedColliderDisableCounter = 0; currentState = STATE_GROW; currentInterpolationValue = 0;
-    clGameRefs.pSoundManager.mPlaySound((int)clSoundManager.eSoundNames.hole_appear);
+    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BARRIER);
   }
   
   public void Shrink() {
@@ -204,7 +204,7 @@ public class clStepObstacleUpDown : clStepObstacle {
   /// effect, and in head-start mode it gives the point if it has not scored yet.
   /// </summary>
   public override void Explode() {
-  	clMissionSystem.NotifyMissionEvent(clMission.eEventType.ObstacleDestroyed, 1, null);
+  	clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_BREAK_OBSTACLE, 1, null);
     PlayExplosionSound();
     switch (obstacleType) {
       case eObstacleType.STATIC_UP:

@@ -874,7 +874,7 @@ public class clSubGameOver : clSubMenu
     {
         if (clGameRefs.pSoundManager.mIsMusicPlaying("00_Menu") == false)
         {
-            clGameRefs.pSoundManager.mPlayMusic(0, true);
+            clGameRefs.pSoundManager.mPlayMusic(0, true, 0);
         }
     }
     public static void PlayMusicGame()
