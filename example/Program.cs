@@ -11,11 +11,7 @@ static class Program
 
 	static void Main()
 	{
-		foreach (UnityEngine.Object root in Resources.LoadAll("Scene", typeof(GameObject)))
-		{
-			GameObject g = (GameObject)UnityEngine.Object.Instantiate(root);
-			g.name = root.name;
-		}
+		PlayerLoop.LoadScene("Scene");
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

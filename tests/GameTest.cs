@@ -23,6 +23,28 @@ public abstract class GameTest : IDisposable
 		try { Directory.Delete(SaveDir, true); } catch (IOException) { }
 	}
 
+	/// <summary>Starts the game as the start program does and runs until the main menu is up and settled (at most 20 s).</summary>
+	protected static void Boot()
+	{
+		PlayerLoop.LoadScene("Scene");
+		for (int i = 0; i < 1200 && !MenuIdle(clMenuManager.SUB_IDX_MAIN_MENU); i++) Frames(1);
+		Frames(60);
+	}
+
+	protected static bool MenuIdle(int index)
+	{
+		clMenuManager m = clMenuManager.GetInstance();
+		return m != null && m.pCurrentState == clMenuManager.STATE.IDLE && m.activeSubMenuIndex == index;
+	}
+
+	/// <summary>Taps the centre of a menu object's collider, as a finger on the screen would, and runs the frames it takes.</summary>
+	protected static void Tap(GameObject button)
+	{
+		Vector3 p = clGameRefs.pMenuCamera.pObject.GetComponent<Camera>().WorldToScreenPoint(button.transform.position);
+		Input.Tap(p.x, p.y);
+		Frames(3);
+	}
+
 	protected static void Frames(int count) { for (int i = 0; i < count; i++) PlayerLoop.RunFrame(1f / 60f); }
 	protected static void Seconds(float seconds) { Frames((int)Math.Ceiling(seconds * 60f)); }
 }

@@ -120,7 +120,8 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return mComponents.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.mDestroyed); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) { return mComponents.FirstOrDefault(c => c.GetType().Name == type && !c.mDestroyed); }
+		public Component GetComponent(string type) { return mComponents.FirstOrDefault(c => !c.mDestroyed && IsNamed(c.GetType(), type)); }
+		static bool IsNamed(Type t, string name) { return t != null && (t.Name == name || IsNamed(t.BaseType, name)); }
 		public T[] GetComponents<T>() { return mComponents.Where(c => c is T && !c.mDestroyed).Cast<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

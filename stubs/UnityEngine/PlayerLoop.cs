@@ -45,6 +45,9 @@ namespace UnityEngine
 		/// <summary>Runs an action at the start of a later frame (for service stand-ins' callbacks).</summary>
 		public static void Later(Action action, int frames = 1) { sLater.Add(new KeyValuePair<int, Action>(Time.frameCount + Math.Max(1, frames), action)); }
 
+		/// <summary>Loads the first scene: the root objects in Resources/&lt;folder&gt;, in name order.</summary>
+		public static void LoadScene(string folder) { Cloner.LoadScene(Resources.LoadAll(folder, typeof(GameObject))); }
+
 		/// <summary>Runs one frame of the given length in seconds.</summary>
 		public static void RunFrame(float dt)
 		{
