@@ -88,6 +88,7 @@ public struct clParticleData
             return; //no particle system
 
         taggedForDestruction = true;
+        forceTimeToLive = true;
 
         lifeTime = timeToLive;
         deathTagTimeStamp = Time.time;

@@ -97,7 +97,7 @@ public class clControlBox
                                     case enControlButton.Action:
 
                                             //Action
-                                            aResult = clGeoFunctions.mPointInRect(aTouch.position, pTouch.pAction);
+                                            aResult |= clGeoFunctions.mPointInRect(aTouch.position, pTouch.pAction);
                                         break;
                                }
                             }
@@ -145,7 +145,7 @@ public class clControlBox
                                     case enControlButton.Action:
 
                                             //Action
-                                            aResult = clGeoFunctions.mPointInRect(aTouch.position, pTouch.pAction);
+                                            aResult |= clGeoFunctions.mPointInRect(aTouch.position, pTouch.pAction);
                                         break;
                                }
                             }
@@ -190,7 +190,7 @@ public class clControlBox
                                     case enControlButton.Action:
 
                                             //Action
-                                            aResult = clGeoFunctions.mPointInRect(aTouch.position, pTouch.pAction);
+                                            aResult |= clGeoFunctions.mPointInRect(aTouch.position, pTouch.pAction);
                                         break;
                                }
                             }

@@ -240,10 +240,10 @@ public class clDriveProjectile2D  : MonoBehaviour
             position2.y += currentArchVector2.y;
             
             // Take the 2 points and get the xDiff and the yDiff
-            float   xDiff = position.x - position2.x;
-            // The difference runs from the point ahead back to the current point. At t = 1 both
+            float   xDiff = position2.x - position.x;
+            // The difference runs from the current point to the point ahead. At t = 1 both
             // points are the destination, so CartesianAngle gets (0, 0) and returns 0.
-            float   yDiff = position.y - position2.y;
+            float   yDiff = position2.y - position.y;
             
             // Convert to polar and store.
             angle = (float)CartesianAngle( xDiff, yDiff );

@@ -14,8 +14,10 @@ public abstract class GameTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", SaveDir);
 		PlayerLoop.Reset();
-		foreach (FieldInfo f in typeof(clGameRefs).GetFields(BindingFlags.Public | BindingFlags.Static)) f.SetValue(null, null);
+		ClearRefs();
 	}
+
+	static void ClearRefs() { foreach (FieldInfo f in typeof(clGameRefs).GetFields(BindingFlags.Public | BindingFlags.Static)) f.SetValue(null, null); }
 
 	public virtual void Dispose()
 	{
@@ -26,6 +28,7 @@ public abstract class GameTest : IDisposable
 	/// <summary>Starts the game as the start program does and runs until the main menu is up and settled (at most 20 s).</summary>
 	protected static void Boot()
 	{
+		ClearRefs();
 		PlayerLoop.LoadScene("Scene");
 		for (int i = 0; i < 1200 && !MenuIdle(clMenuManager.SUB_IDX_MAIN_MENU); i++) Frames(1);
 		Frames(60);
