@@ -11,7 +11,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -77,7 +76,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public float depth;
 		public Color backgroundColor = Color.black;
@@ -142,7 +140,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 	public class BoxCollider : Collider
 	{
@@ -153,11 +150,10 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public Vector2 offset = Vector2.zero;
-		public bool isTrigger;
 	}
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 		internal bool Contains(Vector2 p)
 		{
 			Vector3 c = transform.TransformPoint(offset), s = transform.lossyScale;

@@ -7,7 +7,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum Space { World, Self }
 
 	public class Object
@@ -18,7 +17,6 @@ namespace UnityEngine
 		readonly int mID = sNextID++;
 
 		public virtual string name { get { return mName; } set { mName = value; } }
-		public int GetInstanceID() { return mID; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && mDestroyed); }
 		public override int GetHashCode() { return mID; }
@@ -96,7 +94,6 @@ namespace UnityEngine
 		public bool activeSelf { get { return mActive; } }
 		public bool activeInHierarchy { get { return !mIsAsset && !mDestroyed && mActive && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); } }
 		[Obsolete("use activeSelf / SetActive")] public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -147,9 +144,8 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
+		public void SendMessage(string methodName, object value)
 		{
 			if (!activeInHierarchy) return;
 			bool received = false;
@@ -161,7 +157,7 @@ namespace UnityEngine
 				received = true;
 				PlayerLoop.Call(c, m, m.GetParameters().Length == 0 ? null : new[] { value });
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
@@ -171,8 +167,6 @@ namespace UnityEngine
 				if (g.activeInHierarchy && g.name == name) return g;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return sScene.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 	}
 
 	public class Component : Object
@@ -181,8 +175,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return mGameObject; } }
 		public Transform transform { get { return mGameObject.transform; } }
 		public override string name { get { return mGameObject.name; } set { mGameObject.name = value; } }
-		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
-		public bool CompareTag(string t) { return mGameObject.tag == t; }
 		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return mGameObject.GetComponent(type); }
@@ -193,7 +185,6 @@ namespace UnityEngine
 		public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
 		public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { mGameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { mGameObject.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -212,8 +203,6 @@ namespace UnityEngine
 			MethodInfo m = PlayerLoop.FindMethod(GetType(), methodName);
 			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
-		public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(this, routine); }
-		public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, null); }
 		public void Invoke(string methodName, float time)
 		{
 			MethodInfo m = PlayerLoop.FindMethod(GetType(), methodName);
@@ -224,7 +213,6 @@ namespace UnityEngine
 			yield return new WaitForSeconds(time);
 			PlayerLoop.Call(this, m, null);
 		}
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
@@ -235,8 +223,6 @@ namespace UnityEngine
 	public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
 	[AttributeUsage(AttributeTargets.Field)]
 	public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
 	{

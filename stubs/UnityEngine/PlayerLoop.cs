@@ -32,7 +32,6 @@ namespace UnityEngine
 		internal float mSeconds, mUntil;
 		public WaitForSeconds(float seconds) { mSeconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
 
 	/// <summary>The host's side of the engine: runs frames, takes callbacks for later frames, starts afresh.</summary>
 	public static class PlayerLoop
@@ -63,16 +62,19 @@ namespace UnityEngine
 				sLater.Remove(later);
 				try { later.Value(); } catch (Exception e) { Debug.LogException(e); }
 			}
-			foreach (MonoBehaviour b in Behaviours())
-				if (!b.mStarted && b.isActiveAndEnabled && !b.mDestroyed) { b.mStarted = true; Send(b, "Start"); }
+			for (bool more = true; more; ) // what a Start creates starts in the same frame, as in Unity
+			{
+				more = false;
+				foreach (MonoBehaviour b in Behaviours())
+					if (!b.mStarted && b.isActiveAndEnabled && !b.mDestroyed) { more = b.mStarted = true; Send(b, "Start"); }
+			}
 			foreach (MonoBehaviour b in Behaviours()) if (b.mStarted) Send(b, "Update");
-			RunCoroutines(false);
+			RunCoroutines();
 			foreach (MonoBehaviour b in Behaviours()) if (b.mStarted) Send(b, "LateUpdate");
 			foreach (Camera c in Behaviours<Camera>())
 				foreach (MonoBehaviour b in c.gameObject.GetComponents<MonoBehaviour>())
 					if (b.isActiveAndEnabled) Send(b, "OnPostRender");
 			foreach (MonoBehaviour b in Behaviours()) if (b.mStarted) Send(b, "OnGUI");
-			RunCoroutines(true);
 			foreach (var d in sDestroy.Where(d => d.Key <= Time.time).ToList())
 			{
 				sDestroy.Remove(d);
@@ -197,19 +199,13 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Coroutine which)
-		{
-			foreach (Coroutine c in sCoroutines.Where(c => c.mOwner == owner && (which == null || c == which)).ToList()) { c.mDone = true; sCoroutines.Remove(c); }
-		}
-
-		static void RunCoroutines(bool endOfFrame)
+		static void RunCoroutines()
 		{
 			foreach (Coroutine co in sCoroutines.ToList())
 			{
 				if (co.mDone) continue;
 				if (co.mOwner.mDestroyed || !co.mOwner.gameObject.activeInHierarchy) { co.mDone = true; sCoroutines.Remove(co); continue; }
 				object w = co.mWait;
-				if ((w is WaitForEndOfFrame) != endOfFrame) continue;
 				if (w is WaitForSeconds ws && Time.time < ws.mUntil) continue;
 				if (w is Coroutine inner && !inner.mDone) continue;
 				Step(co, true);

@@ -9,17 +9,14 @@ namespace UnityEngine
 {
 	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGB565 = 7, RGBA32 = 4, ARGB32 = 5 }
 
-	public class Shader : Object { }
 
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> mColors = new Dictionary<string, Color>();
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Material() { }
-		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; foreach (var kv in source.mColors) mColors[kv.Key] = kv.Value; }
+		public Material(Material source) { name = source.name; color = source.color; foreach (var kv in source.mColors) mColors[kv.Key] = kv.Value; }
 		public void SetColor(string property, Color value) { if (property == "_Color") color = value; else mColors[property] = value; }
-		public Color GetColor(string property) { Color c; return property == "_Color" ? color : mColors.TryGetValue(property, out c) ? c : Color.black; }
 	}
 
 	public class Texture : Object
@@ -212,7 +209,6 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		public float length = 1f;
-		public int samples { get { return (int)(length * 44100); } }
 	}
 
 	/// <summary>Keeps what is set; a clip plays for its length in (unscaled) time.</summary>
@@ -230,7 +226,6 @@ namespace UnityEngine
 		public void PlayDelayed(float delay) { mStartedAt = Time.unscaledTime + delay; mPaused = false; }
 		public void Stop() { mStartedAt = -1f; mPaused = false; }
 		public void Pause() { mPaused = true; }
-		public void UnPause() { mPaused = false; }
 	}
 
 	public class Animator : Behaviour
@@ -246,8 +241,7 @@ namespace UnityEngine
 		public float duration = 1f, startLifetime = 1f, startDelay, emissionRate = 10f;
 		public Color startColor = Color.white;
 		public bool loop, enableEmission = true;
-		public int emitted;
-		public void Emit(int count) { emitted += count; }
+		public void Emit(int count) { }
 	}
 
 	public static class GUI
