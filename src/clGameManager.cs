@@ -201,6 +201,7 @@ public class clGameManager : MonoBehaviour
         clGameRefs.pMainCamera.pScript.ResetForNewRound ();
         clMissionSystem.ResetMissionSlotsForNewRun ();
         clMissionSystem.NotifyMissionEvent (clMissionDefs.MISSION_EVENT_PLAY_GAME, 1, null);
+        clMissionSystem.NotifyMissionEvent (clMissionDefs.MISSION_EVENT_PLAY_WITH_CHAR, 1, null);
         clMissionSystem.NotifyMissionEvent (clMissionDefs.MISSION_EVENT_SCORE, 0, null);
 
         //  Set-up for countdown process.

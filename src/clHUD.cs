@@ -174,12 +174,14 @@ public class clHUD : MonoBehaviour
 
 
         mUpdateValues ();
+        pBtPause.pScript.mOnEvent = mBtnPause;
 
         pEnabled = true;
 
     }
     void Update()
     {
+        pBtPause.pScript.mInput();
     }
 
     void LateUpdate()

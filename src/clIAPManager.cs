@@ -246,6 +246,7 @@ public class clIAPManager : MonoBehaviour {
 
 	public void onInitialized(bool status) {
 		Debug.Log("PurchaseHandler.onInitialized " + status);
+		mGetProducts();
 	}
 
 	public void onProductRequestSuccess(Product[] products) {

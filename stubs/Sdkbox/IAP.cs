@@ -25,6 +25,9 @@ namespace Sdkbox
             mDeliver("onInitialized", true);
         }
 
+        // The store answers a purchase or restore after half a second, as a phone's store takes a while.
+        private const int cSTORE_FRAMES = 30;
+
         public void getProducts()
         {
             Product[] products = new Product[productNames.Length];
@@ -47,7 +50,7 @@ namespace Sdkbox
                 {
                     mDeliver("onFailure", product, "Billing unavailable (stand-in store, unpaid)");
                 }
-            });
+            }, cSTORE_FRAMES);
         }
 
         public void restore()
@@ -57,7 +60,7 @@ namespace Sdkbox
                 foreach (Product product in pBought.ToArray())
                     mDeliver("onRestored", product);
                 mDeliver("onRestoreComplete", true, pBought.Count == 0 ? "Nothing to restore" : "Restored");
-            });
+            }, cSTORE_FRAMES);
         }
 
         private Product mProduct(string aName)

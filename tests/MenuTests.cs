@@ -1,0 +1,295 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The main menu and settings jobs, each from a tap on the booted game (issue 9).</summary>
+public class MenuTests : GameTest
+{
+	readonly StringWriter mLog = new StringWriter();
+	readonly TextWriter mOut = Console.Out;
+
+	public MenuTests()
+	{
+		Console.SetOut(mLog);
+		clEngine.tutorialModeActive = clEngine.tryNewBallModeActive = clGameData.pGame.pRunning = false;
+		foreach (string f in new[] { "tryNewBallOfferCount", "tryNewBallCountTargetIndex" })
+			typeof(clSubMain).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+	}
+
+	public override void Dispose() { Console.SetOut(mOut); base.Dispose(); }
+
+	bool Logged(string text) { return mLog.ToString().Contains(text); }
+	static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
+	static clSubMenu Menu { get { return clMenuManager.GetInstance().pSubMenu; } }
+	static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+	/// <summary>The profile as saved: a new profile manager loads the file.</summary>
+	static clProfileManager Saved() { return new GameObject("SavedProfile").AddComponent<clProfileManager>(); }
+
+	/// <summary>Taps the object at this path under the shown sub-menu (or a popup) and lets transitions settle.</summary>
+	static void Press(Component root, string path) { Tap(root.transform.Find(path).gameObject); Seconds(1); }
+
+	/// <summary>A returning player (today's daily reward already taken), so the main menu comes up bare.</summary>
+	static void BootReturning(int tokens = 0)
+	{
+		clProfileManager p = Saved();
+		p.mSetDailyRewardCurrentDayIndex(0);
+		p.mSetDailyRewardTargetTime(0, DateTime.Now.AddDays(1));
+		p.mSetTutorial(false);
+		p.mAddShopTokens(tokens);
+		p.mSaveData();
+		PlayerLoop.Reset();
+		Boot();
+		Assert.IsType<clSubMain>(Menu);
+	}
+
+	static clSubOptions OpenSettings()
+	{
+		BootReturning();
+		Press(Menu, "TopPivot/BtnSettings");
+		Assert.True(MenuIdle(clMenuManager.SUB_IDX_OPTIONS));
+		return Assert.IsType<clSubOptions>(Menu);
+	}
+
+	// ---------------------------------------------------------------- main menu
+
+	[Fact]
+	public void PlayStartsARun()
+	{
+		BootReturning();
+		Press(Menu, "PlayBtnPivot/BtnPlay");
+		Assert.True(clGameData.pGame.pRunning);
+		Assert.Null(Find<clPopupTryNewBallAsk>());
+		Assert.Equal(clMenuManager.STATE.OFFLINE, clMenuManager.GetInstance().pCurrentState);
+	}
+
+	[Theory]
+	[InlineData("Left/BtnYes", true)]
+	[InlineData("Right/BtnNo", false)]
+	public void FourthPlayOffersANewBallWhoseAnswerSetsTryMode(string answer, bool tryMode)
+	{
+		BootReturning();
+		clSubMain main = (clSubMain)Menu;
+		for (int i = 0; i < 3; i++) Assert.False(main.EvaluateTryNewBallAsk()); // three earlier presses
+		Press(main, "PlayBtnPivot/BtnPlay");
+		clPopupTryNewBallAsk ask = Find<clPopupTryNewBallAsk>();
+		Assert.NotNull(ask);
+		Assert.False(clGameData.pGame.pRunning);
+		int ball = clPopupTryNewBallAsk.BallToBeShowcasedIndex;
+		Assert.False(Profile.mGetShopPurchaseState(ball));
+		Seconds(0.5f); // its buttons come in after a second
+		Press(ask, "Pivot/" + answer);
+		Assert.Null(Find<clPopupTryNewBallAsk>());
+		Assert.True(clGameData.pGame.pRunning);
+		Assert.Equal(tryMode, clEngine.tryNewBallModeActive);
+		if (tryMode) Assert.Equal(ball, clEngine.tryNewBallModeProductID);
+	}
+
+	[Fact]
+	public void ShopOpensTheShop()
+	{
+		BootReturning();
+		Press(Menu, "MainPivot/BtnShop");
+		Assert.True(MenuIdle(clMenuManager.SUB_IDX_SHOP));
+		Assert.IsType<clSubShop>(Menu);
+	}
+
+	[Fact]
+	public void RateOpensTheStoreAndRecordsTheRating()
+	{
+		BootReturning();
+		Press(Menu, "TopLeftPivot/BtnRate");
+		Assert.True(Logged("OpenURL: market://details?id=com.telbetor.bendyroad"));
+		Assert.True(Saved().mGetRateReview());
+		Assert.False(Saved().mGetRateEnabled());
+	}
+
+	[Fact]
+	public void LikeUnlocksTheFacebookBallAndOpensThePage()
+	{
+		BootReturning();
+		int ball = clSubShop.GetSocialProductID(0);
+		Assert.False(Profile.mGetShopPurchaseState(ball));
+		Press(Menu, "TopLeftPivot/BtnLike");
+		Assert.True(Logged("mCallFacebookTelbetor"));
+		Assert.True(Saved().mGetShopPurchaseState(ball));
+		Assert.Null(Find<clPopupFunnyUnlock>());
+	}
+
+	[Fact]
+	public void LeaderboardShowsTheBoard()
+	{
+		BootReturning();
+		Press(Menu, "MainPivot/BtnLeaderboard");
+		Assert.True(Logged("Play Games leaderboard"));
+	}
+
+	[Fact]
+	public void AnAffordableBallPingsTheShopButton()
+	{
+		BootReturning(tokens: 100000);
+		Seconds(1);
+		Transform ping = Menu.transform.Find("MainPivot/BtnShop/ShopPing");
+		Assert.True(ping.localScale.x > 0.99f);
+		Assert.NotNull(ping.Find("MenuRewardCollect"));
+		Press(Menu, "MainPivot/BtnShop");
+		Assert.False(clSubShop.seekBallToUnlock); // the shop took the hint and went to the ball
+	}
+
+	// ---------------------------------------------------------------- settings
+
+	[Fact]
+	public void SettingsOpensAndBackReturns()
+	{
+		clSubOptions options = OpenSettings();
+		Press(options, "PivotTop/BtnBack");
+		Assert.True(MenuIdle(clMenuManager.SUB_IDX_MAIN_MENU));
+		Assert.IsType<clSubMain>(Menu);
+	}
+
+	[Fact]
+	public void LanguageCyclesTheFourLanguages()
+	{
+		clSubOptions options = OpenSettings();
+		int first = clGameData.pLocalization.pLanguageIdx;
+		for (int i = 1; i <= 4; i++)
+		{
+			Press(options, "PivotLeft/BtnLanguage");
+			int idx = (first + i) % 4;
+			Assert.Equal(idx, clGameData.pLocalization.pLanguageIdx);
+			Assert.Equal(idx, Saved().mGetPrefsLanguage());
+			Assert.Equal(clLocStrings.cLST_COUNTRY[idx], options.txtLocLanguageButton.text);
+			Assert.Equal(clLocStrings.cLST_SUB_OPTIONS_SETTINGS_TITLE[idx], options.txtLocTitle.text);
+		}
+	}
+
+	[Fact]
+	public void SoundTurnsMusicAndEffectsOffAndOn()
+	{
+		clSubOptions options = OpenSettings();
+		string file = Path.Combine(SaveDir, "sound.dat");
+		Press(options, "PivotLeft/BtnSound");
+		Assert.False(clGameRefs.pSoundManager.mGetSoundCapabilities());
+		Assert.False(clGameRefs.pSoundManager.mGetMusicCapabilities());
+		Assert.Equal(new byte[] { 0, 0 }, File.ReadAllBytes(file));
+		Assert.Equal("SoundOff", options.icoSound.sprite.name);
+		Press(options, "PivotLeft/BtnSound");
+		Assert.Equal(new byte[] { 1, 1 }, File.ReadAllBytes(file));
+		Assert.Equal("SoundOn", options.icoSound.sprite.name);
+	}
+
+	[Fact]
+	public void NightModeIsSaved()
+	{
+		clSubOptions options = OpenSettings();
+		Assert.False(Profile.mGetNightMode());
+		Press(options, "PivotLeft/BtnNightMode");
+		Assert.True(Saved().mGetNightMode());
+		Assert.Equal("NightModeOn", options.icoNightMode.sprite.name);
+	}
+
+	[Fact]
+	public void TutorialReplaysTheTutorialRun()
+	{
+		clSubOptions options = OpenSettings();
+		Press(options, "PivotLeft/BtnTutorial");
+		Assert.True(clGameData.pGame.pRunning);
+		Assert.False(Saved().mGetTutorial());
+		Assert.Equal(clMenuManager.STATE.OFFLINE, clMenuManager.GetInstance().pCurrentState);
+		Seconds(2);
+		Assert.True(clEngine.tutorialModeActive);
+		Assert.True(clGameRefs.pEngine.pScript.tutorialPivot.activeSelf);
+	}
+
+	[Fact]
+	public void DailyRewardOpensItsPopup()
+	{
+		clSubOptions options = OpenSettings();
+		Press(options, "PivotLeft/BtnDailyReward");
+		Assert.NotNull(Find<clPopupDailyReward>());
+	}
+
+	[Fact]
+	public void RestorePurchasesReportsTheFailure()
+	{
+		clSubOptions options = OpenSettings();
+		Press(options, "PivotLeft/BtnRestore");
+		Assert.True(Logged("IAPManager.onRestoreComplete: Nothing to restore"));
+		Assert.Null(Find<clPopupNoButtons>());
+		clPopupOk failed = Find<clPopupOk>();
+		Assert.Equal(clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], failed.message.text);
+		Press(failed, "Pivot/BtnA");
+		Assert.Null(Find<clPopup>());
+	}
+
+	[Fact]
+	public void NoAdsAndCoinsX2GrantNothingWhenBillingFails()
+	{
+		clSubOptions options = OpenSettings();
+		foreach (string button in new[] { "PivotRight/BtnNoAds", "PivotRight/BtnCoinsX2" })
+		{
+			Press(options, button);
+			Assert.True(Logged("PurchaseHandler.onFailure"));
+			Assert.Null(Find<clPopupNoButtons>());
+			Press(Find<clPopupOk>(), "Pivot/BtnA");
+			Assert.Null(Find<clPopup>());
+		}
+		Assert.False(Saved().mGetNoAds());
+		Assert.False(Saved().mGetCoinsX2());
+		Assert.True(options.btnNoAds.activeSelf && options.btnCoinsX2.activeSelf);
+	}
+
+	[Fact]
+	public void GetGemsPlaysAVideoThenTheSpinnerPaysItsPrize()
+	{
+		clSubOptions options = OpenSettings();
+		int tokens = Profile.mGetShopTokens();
+		Press(options, "PivotRight/BtnGetGems");
+		Assert.True(Logged("rewarded video shown"));
+		clPopupSpinner spinner = Find<clPopupSpinner>();
+		Assert.Null(Find<clPopupNoButtons>());
+		Seconds(1); // the hand comes after the prizes
+		Press(spinner, "Pivot/Hand");
+		Assert.Equal(clPopupSpinner.STATE_SPINNING, spinner.currentState);
+		for (int i = 0; i < 20 * 60 && spinner != null; i++) Frames(1);
+		Assert.True(spinner == null);
+		int prize = spinner.prizeList[spinner.currentPrizeIndex].amount;
+		Assert.Equal(tokens + prize, Saved().mGetShopTokens());
+		double wait = (Saved().mGetVideoRewardTargetTime() - DateTime.Now).TotalSeconds;
+		Assert.InRange(wait, 30, 60);
+	}
+
+	[Fact]
+	public void StoreLinksOpenTheirPages()
+	{
+		clSubOptions options = OpenSettings();
+		Press(options, "PivotRight/BtnSlowDown");
+		Press(options, "PivotRight/BtnSpiralTower");
+		Assert.True(Logged("OpenURL: https://play.google.com/store/apps/details?id=com.telbetor.slowdown"));
+		Assert.True(Logged("OpenURL: https://play.google.com/store/apps/details?id=com.telbetor.spiraltower"));
+	}
+
+	[Fact]
+	public void DebugButtonsDoTheirJobs()
+	{
+		clSubOptions options = OpenSettings();
+		Press(options, "PivotBottom/BtnDbgPlus100Gems");
+		Press(options, "PivotBottom/BtnDbgPlus100Jumps");
+		Assert.Equal(100, Saved().mGetShopTokens());
+		Assert.Equal(100, Saved().mGetShopJumpPoints());
+
+		int mission = clMissionSystem.missionSlot.missionID;
+		Press(options, "PivotBottom/BtnDbgSkipMission");
+		Assert.Equal((mission + 1) % clMissionDefs.MISSION_COUNT, clMissionSystem.missionSlot.missionID);
+		Assert.Equal(clMissionSystem.cMISSION_STATE_UNLOCKED, clMissionSystem.GetInstance().GetMissionSystemSlotState());
+
+		Press(options, "PivotBottom/BtnDbgAllBalls");
+		clProfileManager saved = Saved();
+		for (int i = 0; i < 106; i++) Assert.True(saved.mGetShopPurchaseState(i));
+
+		Press(options, "PivotRight/BtnDbgHeyzap");
+		Assert.True(Logged("test suite"));
+	}
+}

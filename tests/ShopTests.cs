@@ -1,0 +1,121 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The ball shop (menu index 5), opened from the main menu and driven by taps on its carousel blocks.</summary>
+public class ShopTests : GameTest
+{
+	static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
+	static clSwipeControl Carousel { get { return clSubShop.GetInstance().pSwipeControl; } }
+	static T Popup<T>() where T : clPopup { return clMenuManager.GetInstance().pPopupManager.GetComponentInChildren<T>(); }
+
+	/// <summary>Boots with a saved profile holding the balances and no daily reward due.</summary>
+	static void Boot(int tokens, int jumpPoints)
+	{
+		clProfileManager p = new GameObject("Before").AddComponent<clProfileManager>();
+		p.mSetDailyRewardCurrentDayIndex(0);
+		p.mSetDailyRewardTargetTime(0, DateTime.Now.AddHours(1));
+		p.mSetShopTokens(tokens);
+		p.mAddShopJumpPoints(jumpPoints);
+		p.mSaveData();
+		PlayerLoop.Reset();
+		Boot();
+	}
+
+	static void WaitMenu(int index) { for (int i = 0; i < 600 && !MenuIdle(index); i++) Frames(1); Seconds(1); Assert.True(MenuIdle(index)); }
+	static void WaitCarousel() { Frames(2); for (int i = 0; i < 300 && !Carousel.isIdle; i++) Frames(1); }
+	static void OpenShop() { Tap(GameObject.Find("BtnShop")); WaitMenu(clMenuManager.SUB_IDX_SHOP); WaitCarousel(); }
+	static void TapProduct(int id) { Tap(GameObject.Find("Product_" + id)); WaitCarousel(); }
+
+	/// <summary>Taps the neighbour blocks until the product's block is centred (a tap on another block only travels there), then taps it.</summary>
+	static void Press(int id)
+	{
+		for (int i = 0; i < 10 && Carousel.GetActiveIndex() != id; i++) TapProduct(Carousel.GetActiveIndex() + Math.Sign(id - Carousel.GetActiveIndex()));
+		Assert.Equal(id, Carousel.GetActiveIndex());
+		TapProduct(id);
+	}
+
+	static void CloseUnlockPopup() { Seconds(2); Tap(Popup<clPopupFunnyUnlock>().buttonA.gameObject); }
+
+	static void AssertSaved(int selected, params int[] owned)
+	{
+		Profile.mLoadData();
+		Assert.Equal(selected, Profile.mGetShopIndex());
+		foreach (int id in owned) Assert.True(Profile.mGetShopPurchaseState(id), "ball " + id);
+	}
+
+	[Fact]
+	public void MainMenuOpensTheShopOnTheCheapestAffordableBallAndBackReturns()
+	{
+		Boot(130, 0);
+		OpenShop();
+		Assert.Equal(4, Carousel.GetActiveIndex());
+		Assert.False(clSubShop.seekBallToUnlock);
+		Assert.Equal("130", clSubShop.GetInstance().txtTokens.text);
+		Tap(GameObject.Find("BtnBack"));
+		WaitMenu(clMenuManager.SUB_IDX_MAIN_MENU);
+	}
+
+	[Fact]
+	public void BuysASpecialAndARegularBallThenSelectsAnOwnedOne()
+	{
+		Boot(150, 600);
+		OpenShop();
+		Press(3);
+		Assert.Equal(100, Profile.mGetShopJumpPoints());
+		Assert.Equal(3, clPopupFunnyUnlock.BallToBeUnlockedIndex);
+		CloseUnlockPopup();
+		Press(4);
+		Assert.Equal(50, Profile.mGetShopTokens());
+		Assert.Equal("50", clSubShop.GetInstance().txtTokens.text);
+		Assert.Equal(4, clPopupFunnyUnlock.BallToBeUnlockedIndex);
+		AssertSaved(4, 3, 4);
+		CloseUnlockPopup();
+		Press(3);
+		Assert.Null(Popup<clPopupFunnyUnlock>());
+		Assert.True(Carousel.blocks[3].GetComponent<clSWBStoreProduct>().selected);
+		AssertSaved(3, 3, 4);
+	}
+
+	[Fact]
+	public void TooDearBallsOpenTheJumpPointsAndTheNotEnoughGemsPopups()
+	{
+		Boot(0, 120);
+		OpenShop();
+		Press(3);
+		Assert.Equal(3, clPopupJumpPoints.targetProductID);
+		Assert.Equal("380", Popup<clPopupJumpPoints>().txtPointsVal.text);
+		Tap(Popup<clPopupJumpPoints>().buttonA.gameObject);
+		Assert.Null(Popup<clPopupJumpPoints>());
+		Press(4);
+		Assert.NotNull(Popup<clPopupNotEnoughGems>());
+		Assert.False(Profile.mGetShopPurchaseState(3) || Profile.mGetShopPurchaseState(4));
+		Assert.Equal(120, Profile.mGetShopJumpPoints());
+	}
+
+	[Fact]
+	public void AnUltimateBallGoesToTheStoreAndStaysUnpaid()
+	{
+		Boot(0, 0);
+		OpenShop();
+		Carousel.SnapToBlockIndex(102);	// stands in for a long swipe
+		WaitCarousel();
+		TapProduct(102);
+		Seconds(1);
+		Assert.Equal(clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], Popup<clPopupOk>().message.text);
+		Assert.False(Profile.mGetShopPurchaseState(102));
+		Assert.Equal(0, Profile.mGetShopIndex());
+	}
+
+	[Fact]
+	public void TheLikeButtonAndASocialBlockUnlockAndSaveTheirBalls()
+	{
+		Boot(0, 0);
+		Tap(GameObject.Find("BtnLike"));
+		AssertSaved(0, clSubShop.GetSocialProductID(0));
+		OpenShop();
+		Press(clSubShop.GetSocialProductID(2));
+		AssertSaved(0, clSubShop.GetSocialProductID(2));
+		Assert.True(Carousel.blocks[2].GetComponent<clSWBStoreProduct>().purchasedPivot.activeSelf);
+	}
+}
