@@ -12,15 +12,14 @@ public class BootTests : GameTest
 		for (int i = 0; i < 600 && progress.text != "100"; i++) Frames(1);
 		Assert.Equal("100", progress.text);
 		for (int i = 0; i < 1200 && !MenuIdle(clMenuManager.SUB_IDX_MAIN_MENU); i++) Frames(1);
-		Assert.IsType<clSubMain>(clMenuManager.GetInstance().pSubMenu);
+		Assert.IsType<clSubMain>(Menu);
 		Assert.Null(clGameRefs.pLoader);
 		Assert.True(clGameCenterWrapper.pInstance.mIsUserAuthenticated());
 		foreach (string file in new[] { "profiles.dat", "sound.dat", "ms.dat" }) Assert.True(File.Exists(Path.Combine(SaveDir, file)), file);
 
-		clGameRefs.pProfileManager.mSetShopTokens(1234);
-		clGameRefs.pProfileManager.mSaveData();
-		PlayerLoop.Reset();
-		Boot();
-		Assert.Equal(1234, clGameRefs.pProfileManager.mGetShopTokens());
+		Profile.mSetShopTokens(1234);
+		Profile.mSaveData();
+		Restart();
+		Assert.Equal(1234, Profile.mGetShopTokens());
 	}
 }

@@ -1,48 +1,22 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Reaches the game-over screen (menu index 2) after a run, with the log captured.</summary>
+/// <summary>Reaches the game-over screen (menu index 2) after a run.</summary>
 public abstract class GameOverTest : GameTest
 {
-	readonly StringWriter mLog = new StringWriter();
-	readonly TextWriter mOut = Console.Out;
-
-	protected GameOverTest() { Console.SetOut(mLog); }
-	public override void Dispose() { Console.SetOut(mOut); base.Dispose(); }
-
-	protected string Log { get { return mLog.ToString(); } }
-	protected static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
-	protected static clSubGameOver Sub { get { return (clSubGameOver)clMenuManager.GetInstance().pSubMenu; } }
-
-	/// <summary>Sets a card's static counter (they live across game-over screens) so the code picks the card under test.</summary>
-	protected static void Static<T>(string field, object value)
-	{
-		typeof(T).GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value);
-	}
+	protected static clSubGameOver Sub { get { return (clSubGameOver)Menu; } }
 
 	/// <summary>Boots, plays a run from the main menu's Play button and ends it as the engine does, with the
-	/// given score and tokens picked up; then waits until the game-over screen is idle and its buttons are on.</summary>
+	/// given score and tokens picked up; then waits until the game-over screen is idle and its buttons are on.
+	/// The gift card's counter is set so that the card stays hidden unless a test asks for it.</summary>
 	protected static void GameOver(int score, int runTokens = 0, Action setup = null)
 	{
-		Static<clSubMain>("tryNewBallOfferCount", 0);
-		Static<clMenuCardGetGems>("showCount", 0);
 		Static<clMenuCardGift>("giftShowFrequencyCounter", 1);
-		Static<clMenuCardGift>("currentFreeGiftTurn", 0);
-		Static<clMenuCardRate>("enableRunCounter", 0);
-		Static<clMenuCardNightMode>("enableRunCounter", 0);
-		Static<clMenuCardShare>("rewardedShareCounter", 0);
-		clMenuCardUnlockBall.ballType = 2;
-		clMenuCardUnlockBall.doInvertBallTypeNextTime = false;
-		Boot();
-		Profile.mSetTutorial(false);
-		if (setup != null) setup();
-		Tap(GameObject.Find("BtnPlay"));
-		for (int i = 0; i < 600 && clGameRefs.pEngine == null; i++) Frames(1);
-		Assert.NotNull(clGameRefs.pEngine);
+		BootAndPlay(false, setup);
+		Until(() => clGameRefs.pEngine != null, 600);
 		Frames(5);
 		clGameData.pProperties.pScore = score;
 		clGameData.pProperties.pTokens = runTokens;
@@ -50,14 +24,6 @@ public abstract class GameOverTest : GameTest
 		for (int i = 0; i < 1200 && !(MenuIdle(clMenuManager.SUB_IDX_GAME_OVER) && Sub.tcBtnMenu.isInputEnabled); i++) Frames(1);
 		Seconds(2.5f);
 		Assert.True(Sub.tcBtnMenu.isInputEnabled);
-	}
-
-	protected static T Popup<T>() where T : clPopup { return clMenuManager.GetInstance().pPopupManager.GetComponentInChildren<T>(); }
-
-	/// <summary>Makes the first mission that counts the given event the active one.</summary>
-	protected static void Mission(int missionEvent)
-	{
-		clMissionSystem.missionSlot = new clMissionDefs.stMissionData { slotActive = 1, missionID = Array.FindIndex(clMissionDefs.missionDefinitions, d => d.missionEvent == missionEvent) };
 	}
 }
 
@@ -85,7 +51,7 @@ public class GameOverTests : GameOverTest
 		Tap(Sub.tcBtnMenu.gameObject);
 		for (int i = 0; i < 600 && !MenuIdle(clMenuManager.SUB_IDX_MAIN_MENU); i++) Frames(1);
 		Seconds(1);
-		Assert.IsType<clSubMain>(clMenuManager.GetInstance().pSubMenu);
+		Assert.IsType<clSubMain>(Menu);
 		Assert.Null(clGameRefs.pEngine);
 		var observers = (Dictionary<string, List<Component>>)typeof(clNotificationCenter).GetField("pObservers", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 		foreach (var list in observers.Values) Assert.DoesNotContain(list, o => o is clMenuCard && o != null);
@@ -97,7 +63,7 @@ public class GameOverTests : GameOverTest
 		GameOver(10);
 		Tap(Sub.tcBtnShop.gameObject);
 		for (int i = 0; i < 600 && !MenuIdle(clMenuManager.SUB_IDX_SHOP); i++) Frames(1);
-		Assert.IsType<clSubShop>(clMenuManager.GetInstance().pSubMenu);
+		Assert.IsType<clSubShop>(Menu);
 	}
 
 	[Fact]
@@ -153,8 +119,7 @@ public class GameOverTests : GameOverTest
 		Assert.Contains("Heyzap: rewarded video shown", Log);
 		Seconds(1.5f);
 		Tap(spinner.handObject);
-		for (int i = 0; i < 1800 && spinner; i++) Frames(1);
-		Assert.False(spinner);
+		Until(() => !spinner, 1800);
 		int tokens = Profile.mGetShopTokens();
 		Assert.True(tokens > 0);
 		Seconds(1);

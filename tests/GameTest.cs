@@ -5,11 +5,12 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Base of the tests: a fresh engine world, save folder and static state for each test (each test is a new
-/// launch of the app), and frames to run.</summary>
+/// launch of the app), the log captured, frames to run and the helpers the tests share.</summary>
 public abstract class GameTest : IDisposable
 {
 	static readonly Dictionary<FieldInfo, object> sStatics = typeof(clGameRefs).Assembly.GetTypes()
@@ -25,18 +26,22 @@ public abstract class GameTest : IDisposable
 		return c != null ? c.Invoke(new[] { v }) : v;
 	}
 	protected readonly string SaveDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	readonly StringWriter mLog = new StringWriter();
+	readonly TextWriter mOut = Console.Out;
 
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", SaveDir);
 		PlayerLoop.Reset();
 		ClearStatics();
+		Console.SetOut(mLog);
 	}
 
 	static void ClearStatics() { foreach (var kv in sStatics) kv.Key.SetValue(null, Copy(kv.Value)); }
 
 	public virtual void Dispose()
 	{
+		Console.SetOut(mOut);
 		PlayerLoop.Reset();
 		try { Directory.Delete(SaveDir, true); } catch (IOException) { }
 	}
@@ -63,6 +68,78 @@ public abstract class GameTest : IDisposable
 		Input.Tap(p.x, p.y);
 		Frames(3);
 	}
+
+	/// <summary>Quits and starts the game again over the files saved so far.</summary>
+	protected static void Restart()
+	{
+		PlayerLoop.Reset();
+		Boot();
+	}
+
+	/// <summary>Boots, sets the tutorial flag (on for a first run) and anything else, then taps the main menu's Play.</summary>
+	protected static void BootAndPlay(bool tutorial, Action setup)
+	{
+		Boot();
+		Profile.mSetTutorial(tutorial);
+		if (setup != null) setup();
+		Tap(GameObject.Find("BtnPlay"));
+	}
+
+	/// <summary>Boots over a profile saved before the start, as a previous session would have left it.</summary>
+	protected static void BootSaved(Action<clProfileManager> set)
+	{
+		clProfileManager p = new GameObject("Before").AddComponent<clProfileManager>();
+		set(p);
+		p.mSaveData();
+		Restart();
+	}
+
+	/// <summary>Boots a returning player (tutorial done, today's daily reward taken, so the main menu comes up bare),
+	/// with any further setup of the saved profile.</summary>
+	protected static void BootReturning(Action<clProfileManager> setup = null)
+	{
+		BootSaved(p =>
+		{
+			p.mSetDailyRewardCurrentDayIndex(0);
+			p.mSetDailyRewardTargetTime(0, DateTime.Now.AddDays(1));
+			p.mSetTutorial(false);
+			if (setup != null) setup(p);
+		});
+	}
+
+	/// <summary>What the game wrote to the console (the log) in this test.</summary>
+	protected string Log { get { return mLog.ToString(); } }
+	/// <summary>Whether the log holds the text.</summary>
+	protected bool Logged(string text) { return Log.Contains(text); }
+
+	/// <summary>The running game's profile manager.</summary>
+	protected static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
+	/// <summary>The profile as saved: a new profile manager loads the file.</summary>
+	protected static clProfileManager Saved() { return new GameObject("SavedProfile").AddComponent<clProfileManager>(); }
+	/// <summary>The sub-menu shown.</summary>
+	protected static clSubMenu Menu { get { return clMenuManager.GetInstance().pSubMenu; } }
+	/// <summary>The open popup of this type, if any.</summary>
+	protected static T Popup<T>() where T : clPopup { return clMenuManager.GetInstance().pPopupManager.GetComponentInChildren<T>(); }
+	/// <summary>An object of this type anywhere in the world, if any.</summary>
+	protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+	/// <summary>Sets a static field of the game (private ones too) to a value a test needs.</summary>
+	protected static void Static<T>(string field, object value)
+	{
+		typeof(T).GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value);
+	}
+
+	/// <summary>Makes the first mission that counts the given event the active one.</summary>
+	protected static void Mission(int missionEvent)
+	{
+		clMissionSystem.missionSlot = new clMissionDefs.stMissionData { slotActive = 1, missionID = Array.FindIndex(clMissionDefs.missionDefinitions, d => d.missionEvent == missionEvent) };
+	}
+
+	/// <summary>Runs frames until the condition holds (at most the given number) and asserts that it does.</summary>
+	protected static void Until(Func<bool> done, int frames = 1200) { for (int i = 0; i < frames && !done(); i++) Frames(1); Assert.True(done()); }
+
+	/// <summary>Runs until the menu at this index is idle (at most 10 s), lets it settle a second and asserts it is still up.</summary>
+	protected static void WaitMenu(int index) { for (int i = 0; i < 600 && !MenuIdle(index); i++) Frames(1); Seconds(1); Assert.True(MenuIdle(index)); }
 
 	protected static void Frames(int count) { for (int i = 0; i < count; i++) PlayerLoop.RunFrame(1f / 60f); }
 	protected static void Seconds(float seconds) { Frames((int)Math.Ceiling(seconds * 60f)); }

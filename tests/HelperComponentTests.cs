@@ -205,15 +205,11 @@ public class HelperComponentTests : GameTest
 		follow.targetTransform = target;
 		follow.offset = Vector3.up;
 		clMenuCamera.isIphoneX = true;
-		try
-		{
-			clMenuOffsetComponent moved = new GameObject("Menu").AddComponent<clMenuOffsetComponent>();
-			moved.iPhoneX = new Vector3(0, -1, 0);
-			moved.galaxyS8Plus = new Vector3(5, 0, 0);
-			Frames(1);
-			Assert.True(moved.transform.position == new Vector3(0, -1, 0));
-		}
-		finally { clMenuCamera.isIphoneX = false; }
+		clMenuOffsetComponent moved = new GameObject("Menu").AddComponent<clMenuOffsetComponent>();
+		moved.iPhoneX = new Vector3(0, -1, 0);
+		moved.galaxyS8Plus = new Vector3(5, 0, 0);
+		Frames(1);
+		Assert.True(moved.transform.position == new Vector3(0, -1, 0));
 		Assert.True(follow.transform.position == new Vector3(1, 3, 3));
 		target.position = new Vector3(5, 0, 0);
 		Seconds(1.99f);
@@ -225,7 +221,7 @@ public class HelperComponentTests : GameTest
 	public void MenuPlayerWearsTheShopBallsMaterial()
 	{
 		clGameRefs.pProfileManager = new GameObject("Profile").AddComponent<clProfileManager>();
-		clGameRefs.pProfileManager.mSetShopIndex(1);
+		Profile.mSetShopIndex(1);
 		clThemeManager theme = new GameObject("Theme").AddComponent<clThemeManager>();
 		theme.playerMaterials = new[] { new Material { name = "m0" }, new Material { name = "m1" } };
 		clMenuPlayer player = new GameObject("MenuPlayer").AddComponent<clMenuPlayer>();

@@ -1,53 +1,24 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 /// <summary>The main menu and settings jobs, each from a tap on the booted game (issue 9).</summary>
 public class MenuTests : GameTest
 {
-	readonly StringWriter mLog = new StringWriter();
-	readonly TextWriter mOut = Console.Out;
-
-	public MenuTests()
-	{
-		Console.SetOut(mLog);
-		clEngine.tutorialModeActive = clEngine.tryNewBallModeActive = clGameData.pGame.pRunning = false;
-		foreach (string f in new[] { "tryNewBallOfferCount", "tryNewBallCountTargetIndex" })
-			typeof(clSubMain).GetField(f, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-	}
-
-	public override void Dispose() { Console.SetOut(mOut); base.Dispose(); }
-
-	bool Logged(string text) { return mLog.ToString().Contains(text); }
-	static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
-	static clSubMenu Menu { get { return clMenuManager.GetInstance().pSubMenu; } }
-	static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
-
-	/// <summary>The profile as saved: a new profile manager loads the file.</summary>
-	static clProfileManager Saved() { return new GameObject("SavedProfile").AddComponent<clProfileManager>(); }
-
 	/// <summary>Taps the object at this path under the shown sub-menu (or a popup) and lets transitions settle.</summary>
 	static void Press(Component root, string path) { Tap(root.transform.Find(path).gameObject); Seconds(1); }
 
-	/// <summary>A returning player (today's daily reward already taken), so the main menu comes up bare.</summary>
-	static void BootReturning(int tokens = 0)
+	/// <summary>A returning player with the tokens saved, on the bare main menu.</summary>
+	static void MainMenu(int tokens = 0)
 	{
-		clProfileManager p = Saved();
-		p.mSetDailyRewardCurrentDayIndex(0);
-		p.mSetDailyRewardTargetTime(0, DateTime.Now.AddDays(1));
-		p.mSetTutorial(false);
-		p.mAddShopTokens(tokens);
-		p.mSaveData();
-		PlayerLoop.Reset();
-		Boot();
+		BootReturning(p => p.mAddShopTokens(tokens));
 		Assert.IsType<clSubMain>(Menu);
 	}
 
 	static clSubOptions OpenSettings()
 	{
-		BootReturning();
+		MainMenu();
 		Press(Menu, "TopPivot/BtnSettings");
 		Assert.True(MenuIdle(clMenuManager.SUB_IDX_OPTIONS));
 		return Assert.IsType<clSubOptions>(Menu);
@@ -58,7 +29,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void PlayStartsARun()
 	{
-		BootReturning();
+		MainMenu();
 		Press(Menu, "PlayBtnPivot/BtnPlay");
 		Assert.True(clGameData.pGame.pRunning);
 		Assert.Null(Find<clPopupTryNewBallAsk>());
@@ -70,7 +41,7 @@ public class MenuTests : GameTest
 	[InlineData("Right/BtnNo", false)]
 	public void FourthPlayOffersANewBallWhoseAnswerSetsTryMode(string answer, bool tryMode)
 	{
-		BootReturning();
+		MainMenu();
 		clSubMain main = (clSubMain)Menu;
 		for (int i = 0; i < 3; i++) Assert.False(main.EvaluateTryNewBallAsk()); // three earlier presses
 		Press(main, "PlayBtnPivot/BtnPlay");
@@ -90,7 +61,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void ShopOpensTheShop()
 	{
-		BootReturning();
+		MainMenu();
 		Press(Menu, "MainPivot/BtnShop");
 		Assert.True(MenuIdle(clMenuManager.SUB_IDX_SHOP));
 		Assert.IsType<clSubShop>(Menu);
@@ -99,7 +70,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void RateOpensTheStoreAndRecordsTheRating()
 	{
-		BootReturning();
+		MainMenu();
 		Press(Menu, "TopLeftPivot/BtnRate");
 		Assert.True(Logged("OpenURL: market://details?id=com.telbetor.bendyroad"));
 		Assert.True(Saved().mGetRateReview());
@@ -109,7 +80,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void LikeUnlocksTheFacebookBallAndOpensThePage()
 	{
-		BootReturning();
+		MainMenu();
 		int ball = clSubShop.GetSocialProductID(0);
 		Assert.False(Profile.mGetShopPurchaseState(ball));
 		Press(Menu, "TopLeftPivot/BtnLike");
@@ -121,7 +92,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void LeaderboardShowsTheBoard()
 	{
-		BootReturning();
+		MainMenu();
 		Press(Menu, "MainPivot/BtnLeaderboard");
 		Assert.True(Logged("Play Games leaderboard"));
 	}
@@ -129,7 +100,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void AnAffordableBallPingsTheShopButton()
 	{
-		BootReturning(tokens: 100000);
+		MainMenu(tokens: 100000);
 		Seconds(1);
 		Transform ping = Menu.transform.Find("MainPivot/BtnShop/ShopPing");
 		Assert.True(ping.localScale.x > 0.99f);
@@ -253,8 +224,7 @@ public class MenuTests : GameTest
 		Seconds(1); // the hand comes after the prizes
 		Press(spinner, "Pivot/Hand");
 		Assert.Equal(clPopupSpinner.STATE_SPINNING, spinner.currentState);
-		for (int i = 0; i < 20 * 60 && spinner != null; i++) Frames(1);
-		Assert.True(spinner == null);
+		Until(() => spinner == null, 20 * 60);
 		int prize = spinner.prizeList[spinner.currentPrizeIndex].amount;
 		Assert.Equal(tokens + prize, Saved().mGetShopTokens());
 		double wait = (Saved().mGetVideoRewardTargetTime() - DateTime.Now).TotalSeconds;

@@ -1,31 +1,26 @@
 using System;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class MissionTests : GameTest
 {
-	static clMissionInterface Widget { get { return ((clSubMain)clMenuManager.GetInstance().pSubMenu).missionInterface; } }
+	static clMissionInterface Widget { get { return ((clSubMain)Menu).missionInterface; } }
 	static int State { get { return clMissionSystem.GetInstance().GetMissionSystemSlotState(); } }
 
 	/// <summary>Starts the game over the files a previous session left: a profile past its tutorial and daily reward
 	/// (with the given ball), and ms.dat in the mission system's own order.</summary>
 	void Start(int mission, int executed = 0, bool completed = false, bool locked = false, double unlockInMinutes = 0, int ball = 0)
 	{
-		clProfileManager p = new GameObject("Before").AddComponent<clProfileManager>();
-		p.mSetTutorial(false);
-		p.mSetShopIndex(ball);
-		p.mSetDailyRewardCurrentDayIndex(0);
-		p.mSetDailyRewardTargetTime(0, DateTime.Now.AddHours(1));
-		p.mSaveData();
-		PlayerLoop.Reset();
-		using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(SaveDir, "ms.dat"))))
+		BootReturning(p =>
 		{
-			w.Write(1); w.Write(mission); w.Write(executed); w.Write(completed ? 1 : 0); w.Write(locked);
-			w.Write(DateTime.Now.AddMinutes(unlockInMinutes).Ticks);
-		}
-		Boot();
+			p.mSetShopIndex(ball);
+			using (BinaryWriter w = new BinaryWriter(File.Create(Path.Combine(SaveDir, "ms.dat"))))
+			{
+				w.Write(1); w.Write(mission); w.Write(executed); w.Write(completed ? 1 : 0); w.Write(locked);
+				w.Write(DateTime.Now.AddMinutes(unlockInMinutes).Ticks);
+			}
+		});
 	}
 
 	static void PlayRun()
@@ -35,16 +30,10 @@ public class MissionTests : GameTest
 		Frames(2);
 	}
 
-	static void Restart()
-	{
-		PlayerLoop.Reset();
-		Boot();
-	}
-
 	static void Video()
 	{
 		Frames(10);
-		Assert.Null(UnityEngine.Object.FindObjectOfType<clPopupNoButtons>());
+		Assert.Null(Find<clPopupNoButtons>());
 	}
 
 	[Fact]
@@ -54,11 +43,11 @@ public class MissionTests : GameTest
 		Assert.Equal("mission 19", Widget.txtMissionID.text);
 
 		PlayRun();
-		clMissionFeedback toast = UnityEngine.Object.FindObjectOfType<clMissionFeedback>();
+		clMissionFeedback toast = Find<clMissionFeedback>();
 		Assert.Equal("mission completed!", toast.text.text);
 		Assert.Contains(clGameRefs.pSoundManager.GetComponents<AudioSource>(), s => s.clip != null && s.clip.name.StartsWith("28_") && s.isPlaying);
 		Seconds(3);
-		Assert.Null(UnityEngine.Object.FindObjectOfType<clMissionFeedback>());
+		Assert.Null(Find<clMissionFeedback>());
 
 		clGameRefs.pGameManager.mEventPlayerGameOver();
 		Restart();
@@ -83,8 +72,8 @@ public class MissionTests : GameTest
 		Assert.True(Widget.stateCompleted.activeSelf);
 
 		Tap(Widget.tcBtnCollect.gameObject);
-		Assert.Equal(50, clGameRefs.pProfileManager.mGetShopTokens());
-		clPopupEarnedStars popup = UnityEngine.Object.FindObjectOfType<clPopupEarnedStars>();
+		Assert.Equal(50, Profile.mGetShopTokens());
+		clPopupEarnedStars popup = Find<clPopupEarnedStars>();
 		Assert.Equal("50", popup.amountText.text);
 		Assert.Equal(clMissionSystem.cMISSION_STATE_LOCKED, State);
 		Assert.InRange((clMissionSystem.GetCurrentMissionUnlockTime() - DateTime.Now).TotalMinutes, 4.9, 5);
@@ -95,7 +84,7 @@ public class MissionTests : GameTest
 		Frames(2);
 		Assert.True(Widget.stateLocked.activeSelf);
 		Restart();
-		Assert.Equal(50, clGameRefs.pProfileManager.mGetShopTokens());
+		Assert.Equal(50, Profile.mGetShopTokens());
 		Assert.True(Widget.stateLocked.activeSelf);
 	}
 

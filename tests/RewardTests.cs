@@ -6,21 +6,21 @@ using Xunit;
 public class RewardTests : GameTest
 {
 	static clPopupManager Popups { get { return clGameRefs.pMenuManager.pScript.pPopupManager; } }
-	static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
 
-	/// <summary>A profile saved before the game starts, as a previous session would have left it.</summary>
-	static void SavedProfile(Action<clProfileManager> set)
+	/// <summary>Boots over a saved streak standing at this day, the days before it collected; day i falls due
+	/// (i - day) days from now, less lateHours.</summary>
+	static void BootStreak(int day, int lateHours)
 	{
-		clProfileManager p = new GameObject("Before").AddComponent<clProfileManager>();
-		set(p);
-		p.mSaveData();
-		PlayerLoop.Reset();
+		BootSaved(p =>
+		{
+			p.mSetDailyRewardCurrentDayIndex(day);
+			for (int i = 0; i < 5; i++)
+			{
+				p.mSetDailyRewardSlotCollected(i, i < day);
+				p.mSetDailyRewardTargetTime(i, DateTime.Now.AddHours(24 * (i - day) - lateHours));
+			}
+		});
 	}
-
-	static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
-
-	/// <summary>The profile as the file holds it (a second manager loads it).</summary>
-	static clProfileManager Reloaded() { return new GameObject("Reloaded").AddComponent<clProfileManager>(); }
 
 	[Fact]
 	public void FirstRunDailyRewardPaysDayOneAndMakesDayTwoDueInADay()
@@ -32,7 +32,7 @@ public class RewardTests : GameTest
 		Tap(dr.slots[0].tcBtnDay.gameObject);
 		clPopupEarnedStars earned = Find<clPopupEarnedStars>();
 		Assert.Equal("100", earned.amountText.text);
-		clProfileManager saved = Reloaded();
+		clProfileManager saved = Saved();
 		Assert.Equal(100, saved.mGetShopTokens());
 		Assert.Equal(1, saved.mGetDailyRewardCurrentDayIndex());
 		Assert.True(saved.mGetDailyRewardSlotCollected(0));
@@ -51,21 +51,12 @@ public class RewardTests : GameTest
 	[Fact]
 	public void AMissedDayRestartsTheStreak()
 	{
-		SavedProfile(p =>
-		{
-			p.mSetDailyRewardCurrentDayIndex(2);
-			for (int i = 0; i < 5; i++)
-			{
-				p.mSetDailyRewardSlotCollected(i, i < 2);
-				p.mSetDailyRewardTargetTime(i, DateTime.Now.AddHours(24 * (i - 2) - 25));
-			}
-		});
-		Boot();
+		BootStreak(2, 25);
 
 		clPopupDailyReward dr = Find<clPopupDailyReward>();
 		Assert.True(dr.slots[0].tcBtnDay.isInputEnabled);
 		Assert.False(dr.slots[2].tcBtnDay.isInputEnabled);
-		clProfileManager saved = Reloaded();
+		clProfileManager saved = Saved();
 		Assert.Equal(0, saved.mGetDailyRewardCurrentDayIndex());
 		Assert.False(saved.mGetDailyRewardSlotCollected(0));
 		Assert.InRange((saved.mGetDailyRewardTargetTime(2) - DateTime.Now).TotalHours, 47.9, 48);
@@ -74,20 +65,11 @@ public class RewardTests : GameTest
 	[Fact]
 	public void DayFivePaysJumpPointsAndStartsOverTomorrow()
 	{
-		SavedProfile(p =>
-		{
-			p.mSetDailyRewardCurrentDayIndex(4);
-			for (int i = 0; i < 5; i++)
-			{
-				p.mSetDailyRewardSlotCollected(i, i < 4);
-				p.mSetDailyRewardTargetTime(i, DateTime.Now.AddHours(24 * (i - 4) - 1));
-			}
-		});
-		Boot();
+		BootStreak(4, 1);
 		Tap(Find<clPopupDailyReward>().slots[4].tcBtnDay.gameObject);
 
 		Assert.True(Find<clPopupEarnedStars>().icoCurrencyJumpPoints.activeSelf);
-		clProfileManager saved = Reloaded();
+		clProfileManager saved = Saved();
 		Assert.Equal(800, saved.mGetShopJumpPoints());
 		Assert.Equal(0, saved.mGetDailyRewardCurrentDayIndex());
 		Assert.False(saved.mGetDailyRewardSlotCollected(4));
@@ -97,8 +79,7 @@ public class RewardTests : GameTest
 	[Fact]
 	public void OneMoreGiftByVideoPaysTheRewardAgainThenClosesWithTheCallersResult()
 	{
-		SavedProfile(p => { p.mSetDailyRewardCurrentDayIndex(0); p.mSetDailyRewardTargetTime(0, DateTime.Now.AddHours(1)); });
-		Boot();
+		BootReturning();
 		ResultCatcher caller = new GameObject("Caller").AddComponent<ResultCatcher>();
 		clNotificationCenter.AddObserver(caller, "NTF_TEST_GIFT_DONE");
 		clPopupEarnedStars.rewardAmount = 100;
@@ -113,7 +94,7 @@ public class RewardTests : GameTest
 		Seconds(6);
 		Tap(earned.buttonOneMoreGift.gameObject);
 		Seconds(1);
-		Assert.Equal(100, Reloaded().mGetShopTokens());
+		Assert.Equal(100, Saved().mGetShopTokens());
 
 		Tap(earned.buttonPopGift.gameObject);
 		Seconds(6);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;
@@ -9,32 +8,17 @@ using Xunit;
 /// step 0; a test reports a trigger contact (coin, burst, obstacle) as the physics engine would.</summary>
 public class RunTests : GameTest
 {
-	readonly System.IO.StringWriter mLog = new System.IO.StringWriter();
-	readonly System.IO.TextWriter mOut = Console.Out;
-	public RunTests() { Console.SetOut(mLog); }
-	public override void Dispose() { Console.SetOut(mOut); base.Dispose(); }
-
 	static clEngine Engine { get { return clGameRefs.pEngine.pScript; } }
-	static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
 	static clStepObstacle Obstacle { get { return Engine.maestro.stepsArray[0].obstacleArray[3]; } }
-	static T Popup<T>() where T : clPopup { return clMenuManager.GetInstance().pPopupManager.GetComponentInChildren<T>(); }
 	static clEnemyBase Enemy(int type) { return Engine.enemyFactory.enemyArray.First(e => e.factoryType == type && !e.isAvailable); }
 	static void Contact(Component other) { Engine.jumper.enemyCollider.SendMessage("OnTriggerEnter", other.GetComponent<Collider>()); }
 	static bool Sounded(string clip) { return clGameRefs.pSoundManager.GetComponents<AudioSource>().Any(a => a.isPlaying && a.clip.name == clip); }
-	static void Until(Func<bool> done) { for (int i = 0; i < 1200 && !done(); i++) Frames(1); Assert.True(done()); }
 	static void Press(GameObject b) { Until(() => b.activeInHierarchy && b.GetComponent<Collider2D>().enabled && b.GetComponentInParent<clMenuPositionComponent>().IsIdle()); Tap(b); }
-	static void Mission(int missionEvent)
-	{
-		clMissionSystem.missionSlot = new clMissionDefs.stMissionData { slotActive = 1, missionID = Array.FindIndex(clMissionDefs.missionDefinitions, d => d.missionEvent == missionEvent) };
-	}
 
 	/// <summary>Boots, taps Play (a returning player unless tutorial) and runs one second into the run.</summary>
 	static clEngine Play(bool tutorial = false, Action setup = null)
 	{
-		Boot();
-		Profile.mSetTutorial(tutorial);
-		if (setup != null) setup();
-		Tap(GameObject.Find("BtnPlay"));
+		BootAndPlay(tutorial, setup);
 		return InRun(null);
 	}
 	static clEngine InRun(clEngine old)
@@ -112,8 +96,7 @@ public class RunTests : GameTest
 		Assert.True(clGameRefs.pMainCamera.pScript.camDeathState > 0);
 		Until(() => MenuIdle(clMenuManager.SUB_IDX_GAME_OVER));
 		Assert.Equal(score, ((Local)Social.Active).scores.Values.Single());
-		PlayerLoop.Reset();
-		Boot();
+		Restart();
 		Assert.Equal(score, Profile.mGetBestScore());
 		Assert.Equal(1, Profile.mGetShopTokens());
 	}
@@ -126,14 +109,14 @@ public class RunTests : GameTest
 		{
 			if (run > 1)
 			{
-				Press(((clSubGameOver)clMenuManager.GetInstance().pSubMenu).tcBtnMenu.gameObject);
+				Press(((clSubGameOver)Menu).tcBtnMenu.gameObject);
 				Until(() => MenuIdle(clMenuManager.SUB_IDX_MAIN_MENU));
 				Tap(GameObject.Find("BtnPlay"));
 				InRun(null);
 			}
 			Contact(Obstacle);
 			Until(() => MenuIdle(clMenuManager.SUB_IDX_GAME_OVER));
-			Assert.Equal(run == 3, mLog.ToString().Contains("interstitial shown"));
+			Assert.Equal(run == 3, Logged("interstitial shown"));
 		}
 	}
 
@@ -173,10 +156,7 @@ public class RunTests : GameTest
 	/// <summary>Takes the main menu's try-new-ball offer (its fourth Play), plays that ball and dies; returns the ball once popup 22 is up.</summary>
 	static int TryNewBallToKeepPopup()
 	{
-		Boot();
-		Profile.mSetTutorial(false);
-		typeof(clSubMain).GetField("tryNewBallOfferCount", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 3);
-		Tap(GameObject.Find("BtnPlay"));
+		BootAndPlay(false, () => Static<clSubMain>("tryNewBallOfferCount", 3));
 		Until(() => Popup<clPopupTryNewBallAsk>() != null);
 		int ball = clPopupTryNewBallAsk.BallToBeShowcasedIndex;
 		Press(Popup<clPopupTryNewBallAsk>().buttonA.gameObject);
@@ -216,7 +196,7 @@ public class RunTests : GameTest
 		Tap(clGameRefs.pHUD.pScript.pBtPause.pTransform.gameObject);
 		Until(() => MenuIdle(clMenuManager.SUB_IDX_PAUSE));
 		Assert.True(clGameData.pPaused && Time.timeScale == 0f);
-		Press(((clSubPause)clMenuManager.GetInstance().pSubMenu).pMainPivot.transform.Find(button).gameObject);
+		Press(((clSubPause)Menu).pMainPivot.transform.Find(button).gameObject);
 	}
 
 	[Fact]

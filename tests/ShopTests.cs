@@ -5,24 +5,8 @@ using Xunit;
 /// <summary>The ball shop (menu index 5), opened from the main menu and driven by taps on its carousel blocks.</summary>
 public class ShopTests : GameTest
 {
-	static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
 	static clSwipeControl Carousel { get { return clSubShop.GetInstance().pSwipeControl; } }
-	static T Popup<T>() where T : clPopup { return clMenuManager.GetInstance().pPopupManager.GetComponentInChildren<T>(); }
 
-	/// <summary>Boots with a saved profile holding the balances and no daily reward due.</summary>
-	static void Boot(int tokens, int jumpPoints)
-	{
-		clProfileManager p = new GameObject("Before").AddComponent<clProfileManager>();
-		p.mSetDailyRewardCurrentDayIndex(0);
-		p.mSetDailyRewardTargetTime(0, DateTime.Now.AddHours(1));
-		p.mSetShopTokens(tokens);
-		p.mAddShopJumpPoints(jumpPoints);
-		p.mSaveData();
-		PlayerLoop.Reset();
-		Boot();
-	}
-
-	static void WaitMenu(int index) { for (int i = 0; i < 600 && !MenuIdle(index); i++) Frames(1); Seconds(1); Assert.True(MenuIdle(index)); }
 	static void WaitCarousel() { Frames(2); for (int i = 0; i < 300 && !Carousel.isIdle; i++) Frames(1); }
 	static void OpenShop() { Tap(GameObject.Find("BtnShop")); WaitMenu(clMenuManager.SUB_IDX_SHOP); WaitCarousel(); }
 	static void TapProduct(int id) { Tap(GameObject.Find("Product_" + id)); WaitCarousel(); }
@@ -47,7 +31,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void MainMenuOpensTheShopOnTheCheapestAffordableBallAndBackReturns()
 	{
-		Boot(130, 0);
+		BootReturning(p => p.mSetShopTokens(130));
 		OpenShop();
 		Assert.Equal(4, Carousel.GetActiveIndex());
 		Assert.False(clSubShop.seekBallToUnlock);
@@ -59,7 +43,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void BuysASpecialAndARegularBallThenSelectsAnOwnedOne()
 	{
-		Boot(150, 600);
+		BootReturning(p => { p.mSetShopTokens(150); p.mAddShopJumpPoints(600); });
 		OpenShop();
 		Press(3);
 		Assert.Equal(100, Profile.mGetShopJumpPoints());
@@ -80,7 +64,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TooDearBallsOpenTheJumpPointsAndTheNotEnoughGemsPopups()
 	{
-		Boot(0, 120);
+		BootReturning(p => p.mAddShopJumpPoints(120));
 		OpenShop();
 		Press(3);
 		Assert.Equal(3, clPopupJumpPoints.targetProductID);
@@ -96,7 +80,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void AnUltimateBallGoesToTheStoreAndStaysUnpaid()
 	{
-		Boot(0, 0);
+		BootReturning();
 		OpenShop();
 		Carousel.SnapToBlockIndex(102);	// stands in for a long swipe
 		WaitCarousel();
@@ -110,7 +94,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheLikeButtonAndASocialBlockUnlockAndSaveTheirBalls()
 	{
-		Boot(0, 0);
+		BootReturning();
 		Tap(GameObject.Find("BtnLike"));
 		AssertSaved(0, clSubShop.GetSocialProductID(0));
 		OpenShop();
