@@ -22,7 +22,7 @@ namespace Sdkbox
 
         void Start()
         {
-            mDeliver("onInitialized", true);
+            PlayerLoop.Later(() => mDeliver("onInitialized", true));
         }
 
         // The store answers a purchase or restore after half a second, as a phone's store takes a while.

@@ -31,16 +31,7 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false); }
 		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, instantiateInWorldSpace); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Cloner.Clone(original, null, false);
-			Transform t = o is GameObject g ? g.transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 		public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object { return (T)Instantiate((Object)original, parent, instantiateInWorldSpace); }
 
