@@ -114,6 +114,7 @@ public class clSubOptions : clSubMenu
             clGameRefs.pSoundManager.mPlaySound(0);
         } else {
             clGameRefs.pSoundManager.mStopSound();
+            clGameRefs.pSoundManager.mStopMusic();
         }
     }
     

@@ -146,9 +146,12 @@ public class MenuTests : GameTest
 		Assert.False(clGameRefs.pSoundManager.mGetMusicCapabilities());
 		Assert.Equal(new byte[] { 0, 0 }, File.ReadAllBytes(file));
 		Assert.Equal("SoundOff", options.icoSound.sprite.name);
+		Assert.False(clGameRefs.pSoundManager.mIsMusicPlaying());
 		Press(options, "PivotLeft/BtnSound");
 		Assert.Equal(new byte[] { 1, 1 }, File.ReadAllBytes(file));
 		Assert.Equal("SoundOn", options.icoSound.sprite.name);
+		Press(options, "PivotTop/BtnBack");
+		Assert.True(clGameRefs.pSoundManager.mIsMusicPlaying());
 	}
 
 	[Fact]
