@@ -212,6 +212,7 @@ public class clSubShop : clSubMenu
 
 	private clSWBStoreProduct[] pProductBlocks;
 	private int pSelectedIndex;
+	private int videoRewardWaitPopup_ID;
 
 	// Singleton pattern ///////////
 	private static clSubShop instance = null;
@@ -282,6 +283,11 @@ public class clSubShop : clSubMenu
 
 		clNotificationCenter.AddObserver(this, "NTF_BACK_BTN_PRESSED");
 		clNotificationCenter.AddObserver(this, "NTF_SHOP_PRODUCT_PRESSED");
+		clNotificationCenter.AddObserver(this, "NTF_SHOP_NOT_ENOUGH_GEMS_RESULT");
+		clNotificationCenter.AddObserver(this, "NTF_SHOP_INCENTIVISED_VIDEO_AVAILABLE");
+		clNotificationCenter.AddObserver(this, "NTF_SHOP_INCENTIVISED_VIDEO_FAILED");
+		clNotificationCenter.AddObserver(this, "NTF_SHOP_INCENTIVISED_REWARD_COMPLETE");
+		clNotificationCenter.AddObserver(this, "NTF_SHOP_REEVALUATE_VIDEO_REWARD");
 	}
 
 	public override void UnRegisterObservers()
@@ -290,6 +296,11 @@ public class clSubShop : clSubMenu
 
 		clNotificationCenter.RemoveObserver(this, "NTF_BACK_BTN_PRESSED");
 		clNotificationCenter.RemoveObserver(this, "NTF_SHOP_PRODUCT_PRESSED");
+		clNotificationCenter.RemoveObserver(this, "NTF_SHOP_NOT_ENOUGH_GEMS_RESULT");
+		clNotificationCenter.RemoveObserver(this, "NTF_SHOP_INCENTIVISED_VIDEO_AVAILABLE");
+		clNotificationCenter.RemoveObserver(this, "NTF_SHOP_INCENTIVISED_VIDEO_FAILED");
+		clNotificationCenter.RemoveObserver(this, "NTF_SHOP_INCENTIVISED_REWARD_COMPLETE");
+		clNotificationCenter.RemoveObserver(this, "NTF_SHOP_REEVALUATE_VIDEO_REWARD");
 	}
 
 	public void NTF_BACK_BTN_PRESSED()
@@ -318,7 +329,7 @@ public class clSubShop : clSubMenu
 			if (VerifyPlayerCanPurchaseProduct(productID)) {
 				BuyProduct(productID);
 			} else {
-				clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNo(clPopupManager.POPUP_ID_NOT_ENOUGH_COINS, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, true);
+				clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNo(clPopupManager.POPUP_ID_NOT_ENOUGH_COINS, string.Empty, string.Empty, string.Empty, string.Empty, "NTF_SHOP_NOT_ENOUGH_GEMS_RESULT", true);
 			}
 			break;
 
@@ -355,6 +366,50 @@ public class clSubShop : clSubMenu
 			break;
 		}
 	}
+
+	#region Video Reward Methods
+
+	// Popup 18's result: its button B is Get gems, a rewarded video that ends on the prize spinner.
+	public void NTF_SHOP_NOT_ENOUGH_GEMS_RESULT(clNotification n)
+	{
+		if ((int)n.pData[clPopupManager.HASH_RESULT] != clPopupManager.RESULT_BTN_B || !clSubMain.VerifyInternetWithFeedbackPopup()) {
+			return;
+		}
+		videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_NO_BUTTONS_SPINNER, clLocStrings.cLST_POPUP_TITLE_FREE_STARS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT[clGameData.pLocalization.pLanguageIdx], string.Empty, false, 0f, true);
+		clGameRefs.pAdManager.mRequestVideo("NTF_SHOP_INCENTIVISED_VIDEO_AVAILABLE", "NTF_SHOP_INCENTIVISED_REWARD_COMPLETE", "NTF_SHOP_INCENTIVISED_VIDEO_FAILED");
+	}
+
+	public void NTF_SHOP_INCENTIVISED_VIDEO_AVAILABLE()
+	{
+		if (!clGameRefs.pAdManager.mIsVideoLoaded()) {
+			NTF_SHOP_INCENTIVISED_VIDEO_FAILED();
+			return;
+		}
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestDismissPopUp(videoRewardWaitPopup_ID, false);
+		clGameRefs.pAdManager.mShowVideo();
+	}
+
+	public void NTF_SHOP_INCENTIVISED_VIDEO_FAILED()
+	{
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestDismissPopUp(videoRewardWaitPopup_ID, false);
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+	}
+
+	public void NTF_SHOP_INCENTIVISED_REWARD_COMPLETE()
+	{
+		clPopupSpinner.notificationAfterPopupClose = "NTF_SHOP_REEVALUATE_VIDEO_REWARD";
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_REWARD_SPINNER, string.Empty, string.Empty, string.Empty, false, 0f, true);
+	}
+
+	// After the spinner has paid: the next video in a minute, and the shop shows the new balance.
+	public void NTF_SHOP_REEVALUATE_VIDEO_REWARD()
+	{
+		clGameRefs.pProfileManager.mSetVideoRewardTargetTime(System.DateTime.Now.AddMinutes(1));
+		clGameRefs.pProfileManager.mSaveData();
+		UpdateCurrencyTexts();
+	}
+
+	#endregion
 
 	private void BuyProduct(int productID)
 	{

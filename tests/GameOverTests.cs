@@ -114,14 +114,8 @@ public class GameOverTests : GameOverTest
 		clMenuCardGetGems card = Sub.cardGetGems;
 		Assert.True(card.rootPivot.activeSelf);
 		Tap(card.tcBtnGetGems.gameObject);
-		for (int i = 0; i < 300 && Popup<clPopupSpinner>() == null; i++) Frames(1);
-		clPopupSpinner spinner = Popup<clPopupSpinner>();
-		Assert.Contains("Heyzap: rewarded video shown", Log);
-		Seconds(1.5f);
-		Tap(spinner.handObject);
-		Until(() => !spinner, 1800);
-		int tokens = Profile.mGetShopTokens();
-		Assert.True(tokens > 0);
+		int tokens = SpinVideoReward();
+		Assert.Equal(tokens, Profile.mGetShopTokens());
 		Seconds(1);
 		Assert.Equal(clAuxFunctions.mGetNumberInKiloFormat(tokens), Sub.pDataValues[clSubGameOver.DV_CURRENCY].text);
 		Profile.mLoadData();

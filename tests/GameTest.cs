@@ -138,6 +138,20 @@ public abstract class GameTest : IDisposable
 	/// <summary>Runs frames until the condition holds (at most the given number) and asserts that it does.</summary>
 	protected static void Until(Func<bool> done, int frames = 1200) { for (int i = 0; i < frames && !done(); i++) Frames(1); Assert.True(done()); }
 
+	/// <summary>After a Get gems tap: the rewarded video plays, its prize spinner is spun; returns the prize it paid.</summary>
+	protected int SpinVideoReward()
+	{
+		Until(() => Popup<clPopupSpinner>() != null, 300);
+		clPopupSpinner spinner = Popup<clPopupSpinner>();
+		Assert.True(Logged("Heyzap: rewarded video shown"));
+		Assert.Null(Find<clPopupNoButtons>());
+		Seconds(1.5f); // the hand comes after the prizes
+		Tap(spinner.handObject);
+		Assert.Equal(clPopupSpinner.STATE_SPINNING, spinner.currentState);
+		Until(() => !spinner, 1800);
+		return spinner.prizeList[spinner.currentPrizeIndex].amount;
+	}
+
 	/// <summary>Runs until the menu at this index is idle (at most 10 s), lets it settle a second and asserts it is still up.</summary>
 	protected static void WaitMenu(int index) { for (int i = 0; i < 600 && !MenuIdle(index); i++) Frames(1); Seconds(1); Assert.True(MenuIdle(index)); }
 

@@ -221,15 +221,7 @@ public class MenuTests : GameTest
 		clSubOptions options = OpenSettings();
 		int tokens = Profile.mGetShopTokens();
 		Press(options, "PivotRight/BtnGetGems");
-		Assert.True(Logged("rewarded video shown"));
-		clPopupSpinner spinner = Find<clPopupSpinner>();
-		Assert.Null(Find<clPopupNoButtons>());
-		Seconds(1); // the hand comes after the prizes
-		Press(spinner, "Pivot/Hand");
-		Assert.Equal(clPopupSpinner.STATE_SPINNING, spinner.currentState);
-		Until(() => spinner == null, 20 * 60);
-		int prize = spinner.prizeList[spinner.currentPrizeIndex].amount;
-		Assert.Equal(tokens + prize, Saved().mGetShopTokens());
+		Assert.Equal(tokens + SpinVideoReward(), Saved().mGetShopTokens());
 		double wait = (Saved().mGetVideoRewardTargetTime() - DateTime.Now).TotalSeconds;
 		Assert.InRange(wait, 30, 60);
 	}

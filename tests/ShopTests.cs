@@ -72,9 +72,17 @@ public class ShopTests : GameTest
 		Tap(Popup<clPopupJumpPoints>().buttonA.gameObject);
 		Assert.Null(Popup<clPopupJumpPoints>());
 		Press(4);
-		Assert.NotNull(Popup<clPopupNotEnoughGems>());
 		Assert.False(Profile.mGetShopPurchaseState(3) || Profile.mGetShopPurchaseState(4));
 		Assert.Equal(120, Profile.mGetShopJumpPoints());
+		Tap(Popup<clPopupNotEnoughGems>().btnGetGemsTouchComponent.gameObject);
+		int tokens = SpinVideoReward();
+		Assert.Equal(tokens, Saved().mGetShopTokens());
+		Assert.Equal(tokens.ToString(), clSubShop.GetInstance().txtTokens.text);
+		Press(5); // 125 gems: more than any prize
+		clPopupNotEnoughGems again = Popup<clPopupNotEnoughGems>();
+		Assert.True(again.btnGetGemsPivotTimerLock.activeSelf);
+		Assert.False(again.btnGetGemsTouchComponent.GetComponent<Collider2D>().enabled);
+		Assert.StartsWith("00:5", again.txtGetGemsTimer.text);
 	}
 
 	[Fact]
