@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -15,11 +16,38 @@ public class BootTests : GameTest
 		Assert.IsType<clSubMain>(Menu);
 		Assert.Null(clGameRefs.pLoader);
 		Assert.True(clGameCenterWrapper.pInstance.mIsUserAuthenticated());
+		Assert.Single(Log.Split('\n'), line => line.StartsWith("Unity3dHelper.showPromotion"));
+		Assert.True(Logged("Heyzap: banner at bottom"));
 		foreach (string file in new[] { "profiles.dat", "sound.dat", "ms.dat" }) Assert.True(File.Exists(Path.Combine(SaveDir, file)), file);
 
 		Profile.mSetShopTokens(1234);
 		Profile.mSaveData();
 		Restart();
 		Assert.Equal(1234, Profile.mGetShopTokens());
+	}
+
+	[Fact]
+	public void AFirstStartTakesTheMachinesLanguageAndLaterStartsTheSavedOne()
+	{
+		CultureInfo machine = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+			Boot();
+			Tap(GameObject.Find("BtnSettings"));
+			WaitMenu(clMenuManager.SUB_IDX_OPTIONS);
+			Assert.Equal(clLocStrings.cLST_SUB_OPTIONS_GET_GEMS[3], Assert.IsType<clSubOptions>(Menu).txtGetGems.text);
+			CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
+			Restart();
+			Assert.Equal(3, clGameData.pLocalization.pLanguageIdx);
+			PlayerLoop.Reset();
+			Directory.Delete(SaveDir, true);
+			Boot();
+			Assert.Equal(2, clGameData.pLocalization.pLanguageIdx);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = machine;
+		}
 	}
 }

@@ -100,6 +100,37 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void PaidPurchasesAreAppliedAndSavedAndComeBackOnRestore()
+	{
+		Sdkbox.IAP.pPaid = true; // billing answers paid in this test only; the base class resets it for the next
+		BootReturning();
+		OpenShop();
+		Carousel.SnapToBlockIndex(103);
+		WaitCarousel();
+		TapProduct(103);
+		Seconds(1);
+		Assert.True(Saved().mGetShopPurchaseState(103));
+		Assert.Equal(103, Saved().mGetShopIndex());
+		Tap(GameObject.Find("BtnBack"));
+		WaitMenu(clMenuManager.SUB_IDX_MAIN_MENU);
+		Tap(GameObject.Find("BtnSettings"));
+		WaitMenu(clMenuManager.SUB_IDX_OPTIONS);
+		clSubOptions options = Assert.IsType<clSubOptions>(Menu);
+		Tap(options.btnNoAds);
+		Seconds(1);
+		Assert.True(Logged("Heyzap: banner hidden"));
+		Tap(options.btnCoinsX2);
+		Seconds(1);
+		Assert.True(Saved().mGetNoAds());
+		Assert.True(Saved().mGetCoinsX2());
+		Assert.False(options.btnNoAds.activeSelf || options.btnCoinsX2.activeSelf);
+		Tap(GameObject.Find("BtnRestore"));
+		Seconds(1);
+		foreach (string sku in new[] { "ultimate_2", "noads", "coinsx2" }) Assert.True(Logged("IAPManager.onRestored: " + sku), sku);
+		Assert.Equal(clLocStrings.cLST_POPUP_MSG_TRANSACTIONS_HAVE_BEEN_RESTORED[clGameData.pLocalization.pLanguageIdx], Popup<clPopupOk>().message.text);
+	}
+
+	[Fact]
 	public void TheLikeButtonAndASocialBlockUnlockAndSaveTheirBalls()
 	{
 		BootReturning();

@@ -10,10 +10,6 @@ namespace Sdkbox
         // Only tests set this: purchases then succeed.
         public static bool pPaid;
 
-        // The object whose components receive the on* events, as the inspector-wired
-        // events of the SDK would; this component's own object when not set.
-        public GameObject listener;
-
         // The products the store is given.
         public string[] productNames = { "noads", "coinsx2", "ultimate_1", "ultimate_2", "ultimate_3", "ultimate_4" };
         public string[] productPrices = { "$1.99", "$2.99", "$0.99", "$0.99", "$0.99", "$0.99" };
@@ -74,13 +70,12 @@ namespace Sdkbox
         {
             if (!this)
                 return;
-            GameObject target = listener ? listener : gameObject;
             if (aArgs.Length == 1)
             {
-                target.SendMessage(aMethod, aArgs[0]);
+                gameObject.SendMessage(aMethod, aArgs[0]);
                 return;
             }
-            foreach (Component component in target.GetComponents<Component>())
+            foreach (Component component in GetComponents<Component>())
             {
                 foreach (MethodInfo method in component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
