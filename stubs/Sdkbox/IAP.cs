@@ -80,10 +80,7 @@ namespace Sdkbox
                 foreach (MethodInfo method in component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
                     if (method.Name == aMethod && method.GetParameters().Length == aArgs.Length)
-                    {
-                        try { method.Invoke(component, aArgs); }
-                        catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-                    }
+                        PlayerLoop.Call(component, method, aArgs);
                 }
             }
         }
