@@ -118,7 +118,7 @@ public class clAutoDestructParticleSystem : MonoBehaviour
             particles[i].Init();
 
             //override layers
-            if (overrideLayer)
+            if (overrideLayer && particles[i].particleSystem)
             {
                 particles[i].particleSystem.GetComponent<Renderer>().sortingLayerName = sortingLayerName;
             }

@@ -452,6 +452,16 @@ public class clMissionInterface : MonoBehaviour
             clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], 
             string.Empty, 
             true );
+
+            // fix disabled buttons if no video is loaded
+            if( videoRewardIntent == cINTENT_SKIP )
+            { tcBtnSkip.SetInputEnabled(true); }
+
+            if( videoRewardIntent == cINTENT_UNLOCK )
+            { 
+                tcBtnUnlock.SetInputEnabled(true);
+                doProcessLockedMissionTimer = true;
+            }
         }
     }
 

@@ -81,6 +81,7 @@ public class clAdManager : MonoBehaviour
             if (0 == string.CompareOrdinal(adState,"hide"))
             {
                 pInterSafeGuard.pEnabled = false;
+                pInterSafeGuard.pRequest = false;
                 if (pCanShow)
                 {
                     clGameRefs.pSoundManager.mPause(false);
@@ -94,6 +95,7 @@ public class clAdManager : MonoBehaviour
             {
                 pRequest.pInterstitial = false;
                 pInterSafeGuard.pEnabled = false;
+                pInterSafeGuard.pRequest = false;
                 if (pCanShow)
                 {
                     clGameRefs.pGameManager.mShowGameResults();

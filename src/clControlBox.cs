@@ -107,9 +107,8 @@ public class clControlBox
 
                 case enControlType.Keyboard:
                     {
-                        // On keyboard, down reads the left Control key directly, while the press
-                        // and up queries go through the "Fire1" input name.
-                        aResult = Input.GetKeyDown(KeyCode.LeftControl);
+                        // On keyboard, down, press and up all go through the mapped input name.
+                        aResult = Input.GetButtonDown(cCONTROL_NAME[(int)aID]);
                     }
                     break;
             }

@@ -135,8 +135,8 @@ public class clMainCamera : MonoBehaviour
 			sharePictureGrab.ReadPixels( 
                                           new Rect(0, 
            						           0, 
-                                          Screen.width, 
-                                          Screen.height
+                                          Mathf.Min(Screen.width, sharePictureGrab.width), 
+                                          Mathf.Min(Screen.height, sharePictureGrab.height)
                                              ), 
                                           0, 
                                           0, 

@@ -30,9 +30,6 @@ public struct stViewSizeInfo
 
 	public void mSetViewSize()
 	{
-		pViewSize.pHeight = 2 * pCamera.orthographicSize;
-		pViewSize.pWidth  = pViewSize.pHeight * pCamera.aspect;
-
 		float aspect = clGameRefs.pMainCamera.pScript.pCamera.aspect;
 
 		if (aspect >= 0.48f && aspect <= 0.49f)
@@ -41,6 +38,9 @@ public struct stViewSizeInfo
 			Debug.Log("galaxy s8+ detected");
 			pCamera.orthographicSize = 5.6f;
 		}
+
+		pViewSize.pHeight = 2 * pCamera.orthographicSize;
+		pViewSize.pWidth  = pViewSize.pHeight * pCamera.aspect;
 
 
 	}

@@ -163,6 +163,8 @@ public class clMenuManager : MonoBehaviour {
 					}
 					else {
 						Debug.Log("Unable to transition in requested sub menu with index: " + requestedMenuIndexBuffer);
+						activeSubMenuIndex = SUB_IDX_NONE;
+						pCurrentState = STATE.OFFLINE;
 						return;
 					}
 

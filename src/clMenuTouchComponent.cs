@@ -241,7 +241,8 @@ public class clMenuTouchComponent : MonoBehaviour
 					//	And do not trigger after a click if the mouse does not stay still
 					if(touchEventsEnabled)
 					{
-						if(GetComponent<Collider2D>() == Physics2D.OverlapPoint(lastTouchPosition))
+						Vector3 pos = pCamera.ScreenToWorldPoint(Input.mousePosition);
+						if(GetComponent<Collider2D>() == Physics2D.OverlapPoint(new Vector2(pos.x,pos.y)))
 						{
 							//touch event triggered when touch is released, starts animating to transition out of the button
 							if(string.IsNullOrEmpty(touchUpNotification) == false)

@@ -427,9 +427,10 @@ public class clMissionSystem : MonoBehaviour
 	public void mLoadData ()
 	{
 		//create a file stream as a binary format
+		FileStream stream = null;
 		try
 		{
-		FileStream stream = new FileStream(pFilePath, System.IO.FileMode.Open);
+		stream = new FileStream(pFilePath, System.IO.FileMode.Open);
 		BinaryReader reader = new BinaryReader (stream);
 		//if successfuly created
 		if (reader != null)
@@ -454,15 +455,20 @@ public class clMissionSystem : MonoBehaviour
 		{
 			Debug.Log ("clMissionSystem::mLoadData -> Exception: " + ex.ToString ()) ;
 		}
+		finally
+		{
+			if (stream != null) stream.Close();
+		}
 	}
 
 	public void mSaveData ()
 	{
 
 		//create a file stream as a binary format
+		FileStream stream = null;
 		try
 		{
-		FileStream stream = new FileStream(pFilePath, System.IO.FileMode.Create);
+		stream = new FileStream(pFilePath, System.IO.FileMode.Create);
 		BinaryWriter writer = new BinaryWriter (stream);
 		//if successfuly created
 		if (writer != null)
@@ -484,6 +490,10 @@ public class clMissionSystem : MonoBehaviour
 		catch (System.Exception ex)
 		{
 			Debug.Log ("clMissionSystem::mSaveData -> Exception: " + ex.ToString ()) ;
+		}
+		finally
+		{
+			if (stream != null) stream.Close();
 		}
 	}
 #endregion

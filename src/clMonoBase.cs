@@ -31,7 +31,8 @@ public class clMonoBase : MonoBehaviour {
 			// The particle name maps to a prefab path, e.g. "Spark" loads "Particles/PAR_Spark".
 			string sPath = "Particles/PAR_" + aParticle;
 
-			GameObject aObject = Instantiate(Resources.Load(sPath)) as GameObject;
+			UnityEngine.Object aPrefab = Resources.Load(sPath);
+			GameObject aObject = aPrefab != null ? Instantiate(aPrefab) as GameObject : null;
 			if (aObject != null) {
 				// Renaming to the plain particle name drops the "(Clone)" suffix that Instantiate
 				// adds, so mKillParticle can find the instance by an exact ordinal comparison.
@@ -63,7 +64,8 @@ public class clMonoBase : MonoBehaviour {
 		if (aParticle.Length > 0) {
 			string sPath = "Particles/PAR_" + aParticle;
 
-			GameObject aObject = Instantiate(Resources.Load(sPath)) as GameObject;
+			UnityEngine.Object aPrefab = Resources.Load(sPath);
+			GameObject aObject = aPrefab != null ? Instantiate(aPrefab) as GameObject : null;
 			if (aObject != null) {
 				aObject.name = aParticle;
 				
@@ -84,6 +86,7 @@ public class clMonoBase : MonoBehaviour {
 
 	//------------------------------------------------------------------------------------------------------------------ 
 	protected void mKillParticle(string aParticle, bool aImmediately) {
+		if (pParticles == null) { return; }
 		foreach (Transform aPart in pParticles) {
 			// Every child with a matching name is handled, not just the first; Unity's Destroy
 			// takes effect at the end of the frame, so the children being enumerated are not

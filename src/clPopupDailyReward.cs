@@ -269,6 +269,8 @@ public class clPopupDailyReward : clPopup
 
         int currentDayIndex = clGameRefs.pProfileManager.mGetDailyRewardCurrentDayIndex();
 
+        bool multipleLockedSlotsBugBlocker = false;
+
         for (int i = 0; i < slots.Length; i++)
         {
 
@@ -276,8 +278,6 @@ public class clPopupDailyReward : clPopup
 
 
 
-
-            bool multipleLockedSlotsBugBlocker = false;
 
 
             if (clGameRefs.pProfileManager.mGetDailyRewardSlotCollected(i))

@@ -241,7 +241,7 @@ public class clPopupDailyRewardSlot : MonoBehaviour
             }
             else
             {
-                txtLockTimer.text = timeSpan.TotalHours.ToString("00") + ":" + timeSpan.Minutes.ToString("00") + ":" + timeSpan.Seconds.ToString("00");
+                txtLockTimer.text = ((int)timeSpan.TotalHours).ToString("00") + ":" + timeSpan.Minutes.ToString("00") + ":" + timeSpan.Seconds.ToString("00");
             }
             
         }

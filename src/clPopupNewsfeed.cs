@@ -64,6 +64,7 @@ public class clPopupNewsfeed : clPopup
 			var bytes = System.IO.File.ReadAllBytes(_PhotoPath);
 			Texture2D aTexture2D = new Texture2D(cPHOTO_SIZE, cPHOTO_SIZE, TextureFormat.RGB565, false);
 			aTexture2D.LoadImage(bytes);
+			aSpriteRenderer.sprite = Sprite.Create(aTexture2D, new Rect(0, 0, aTexture2D.width, aTexture2D.height), new Vector2(0.5f, 0.5f));
 		}
 		
 	}

@@ -143,7 +143,7 @@ public class clPopupSpinner : clPopup {
 			{
 				hasSwappedPosition = true;
 				mFireParticle("PrizeFlash", prizeList[newIndex].gameObject.transform.position);
-				if(currentForce > forceCap){
+				if(force > forceCap){
 					prizeList[currentPrizeIndex].scalerComponent.SetScaledOut();
 					prizeList[newIndex].scalerComponent.SetScaledIn();
 				}
@@ -159,7 +159,7 @@ public class clPopupSpinner : clPopup {
 			
 			sndPrizeCapElapsedTime -= Time.deltaTime;
 			if(hasSwappedPosition && sndPrizeCapElapsedTime <= 0.0f){
-				sndPrizeCapElapsedTime = (currentForce > forceCap)? 0.03f : 0.02f;
+				sndPrizeCapElapsedTime = (force > forceCap)? 0.03f : 0.02f;
 				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SPIN_NOTE_1+sndSpinLastNote);						
 				sndSpinLastNote++;
 				if(sndSpinLastNote > 3)
@@ -202,10 +202,10 @@ public class clPopupSpinner : clPopup {
 					currentState = STATE_WAIT_AND_EXIT_EARNED_COINS;
 					break;
 				case clSpinnerPrize.ePrizeType.CHARACTER:
-					break;
 				case clSpinnerPrize.ePrizeType.CUSTOM:
-					break;
 				case clSpinnerPrize.ePrizeType.NONE:
+					elapsedTime = 0.0f;
+					currentState = STATE_WAIT_AND_EXIT_EARNED_COINS;
 					break;
 			}
 			break;
@@ -217,6 +217,7 @@ public class clPopupSpinner : clPopup {
 				if(notificationAfterPopupClose != string.Empty)
 					clNotificationCenter.PostNotification(this, notificationAfterPopupClose);
 				notificationAfterPopupClose = string.Empty;
+				currentState = STATE_DEAD;
 			}
 			break;
 		case STATE_FINISHED:

@@ -54,8 +54,9 @@ public class clProfileManager : MonoBehaviour {
 		// Returns true only when every field was read; any exception, such as an absent or
 		// too-short file, is logged and the method returns false.
 		bool bLoaded = false;
+		FileStream aStream = null;
 		try {
-			FileStream aStream = new FileStream(pFilePath, FileMode.Open);
+			aStream = new FileStream(pFilePath, FileMode.Open);
 			BinaryReader aReader = new BinaryReader(aStream);
 			if (aReader != null) {
 				// Fields are read in exactly the order and with the types mSaveData writes them;
@@ -118,6 +119,8 @@ public class clProfileManager : MonoBehaviour {
 			aStream.Close();
 		} catch (Exception aError) {
 			Debug.Log("clSoundManager::mLoadData -> Exception: " + aError.ToString());
+		} finally {
+			if (aStream != null) aStream.Close();
 		}
 		return (bLoaded);
 	}
@@ -130,10 +133,11 @@ public class clProfileManager : MonoBehaviour {
 		// byte, Int32 and Single take 4, and Double and Int64 take 8, so the 106 product flags
 		// alone take 106 bytes.
 		bool aSaveComplete = false;
+		FileStream aStream = null;
 		try {
 			// FileMode.Create truncates an existing file, so the new contents fully replace the
 			// old.
-			FileStream aStream = new FileStream(pFilePath, FileMode.Create);
+			aStream = new FileStream(pFilePath, FileMode.Create);
 			BinaryWriter aWriter = new BinaryWriter(aStream);
             aWriter.Write(pData.pVersion);
 			aWriter.Write(pData.pTutorial);
@@ -188,6 +192,8 @@ public class clProfileManager : MonoBehaviour {
 			aSaveComplete = true;
 		} catch (Exception aError) {
 			Debug.Log("clProfiles::mSaveData -> " + "Exception: " + aError.ToString());
+		} finally {
+			if (aStream != null) aStream.Close();
 		}
 		return (aSaveComplete);
 	}

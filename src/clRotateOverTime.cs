@@ -10,7 +10,7 @@ public class clRotateOverTime : MonoBehaviour {
 	private float 		rotationDirection;
 	
 	void Start(){
-		initialRotation = transform.eulerAngles;
+		initialRotation = local ? transform.localEulerAngles : transform.eulerAngles;
 		if (randomDirection == true){
 			rotationDirection = (Random.Range(0,2) == 0) ? 1.0f : -1.0f;
 		}
@@ -25,7 +25,11 @@ public class clRotateOverTime : MonoBehaviour {
 				transform.localRotation = Quaternion.Euler(initialRotation + rotationVector * Time.time);
 			}			
 		}else{
-			transform.rotation = Quaternion.Euler(initialRotation + rotationVector * Time.time * rotationDirection);
+			if (local == false){
+				transform.rotation = Quaternion.Euler(initialRotation + rotationVector * Time.time * rotationDirection);
+			}else{
+				transform.localRotation = Quaternion.Euler(initialRotation + rotationVector * Time.time * rotationDirection);
+			}
 		}
 	}
 }

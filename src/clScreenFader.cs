@@ -235,7 +235,7 @@ public class clScreenFader : MonoBehaviour {
 							lExit						= true;
 						}
 					}
-					if(lFade.pGUI.pAlpha.pBegin > lFade.pGUI.pAlpha.pEnd) {
+					if(lFade.pGUI.pAlpha.pBegin >= lFade.pGUI.pAlpha.pEnd) {
 						if(lFade.pGUI.pAlpha.pCurrent <= lFade.pGUI.pAlpha.pEnd) {
 							lExit						= true;
 						}
@@ -268,6 +268,12 @@ public class clScreenFader : MonoBehaviour {
 				GUI.color									= new Color(1f, 1f, 1f, 1f);
 			}
 		}//foreach
+	}
+
+	void OnDestroy() {
+		foreach(stTexture lTexture in pTextureList) {
+			Destroy(lTexture.pT2D);
+		}
 	}
 
 	void OnApplicationQuit() {

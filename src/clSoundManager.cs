@@ -48,9 +48,10 @@ public class clSoundManager : MonoBehaviour {
 	// ------------------------------------------------------------
 	private IEnumerator mFadeIn(int aIdx, float aFrequency, float aAmount) {
 		
+		AudioClip lClip = pAudio[aIdx].pSource.clip;
 		yield return new WaitForSeconds(aFrequency);
 
-		if(pAudio[aIdx].pSource.clip != null) {
+		if(pAudio[aIdx].pSource.clip != null && pAudio[aIdx].pSource.clip == lClip) {
 			pAudio[aIdx].pSource.volume						+= aAmount;
 			if(pAudio[aIdx].pSource.volume < 1) {
 		    	StartCoroutine(mFadeIn(aIdx, aFrequency, aAmount));
@@ -60,9 +61,10 @@ public class clSoundManager : MonoBehaviour {
 
 	private IEnumerator mFadeOut(int aIdx, float aFrequency, float aAmount) {
 
+		AudioClip lClip = pAudio[aIdx].pSource.clip;
 		yield return new WaitForSeconds(aFrequency);
 
-		if(pAudio[aIdx].pSource.clip != null) {
+		if(pAudio[aIdx].pSource.clip != null && pAudio[aIdx].pSource.clip == lClip) {
 			pAudio[aIdx].pSource.volume						-= aAmount;
 			if(pAudio[aIdx].pSource.volume > 0) {
 		    	StartCoroutine(mFadeOut(aIdx, aFrequency, aAmount));
@@ -239,6 +241,7 @@ public class clSoundManager : MonoBehaviour {
 						return pAudio[count].pSource.clip.length;
 					}//if same audioclip name
 				}//for
+				return (pSoundList[aIdx] as AudioClip).length;
 			}//if aIdx is not greater than the array size
 		}//if can play music
 		return 0;
@@ -249,7 +252,7 @@ public class clSoundManager : MonoBehaviour {
 			if((aIdx > -1) && (aIdx < pSoundList.Length)) {
 				int lMax = pAudio.Length;
 				for(int count = 1; count < lMax; count++) {
-					if(pAudio[count].pSource.isPlaying == false) {
+					if(pAudio[count].pSource.isPlaying == false && !pAudio[count].pPaused) {
 
 						// ID
 						pSoundID++;
@@ -344,6 +347,7 @@ public class clSoundManager : MonoBehaviour {
 
 		if(lIdx > -1) {
 			pAudio[lIdx].pID						= -1;
+			pAudio[lIdx].pPaused					= false;
 			pAudio[lIdx].pSource.Stop();
 			pAudio[lIdx].pSource.clip				= null;
 		}//if found index
@@ -576,10 +580,11 @@ public class clSoundManager : MonoBehaviour {
 	// ------------------------------------------------------------
 	public bool mLoadData() {
 		bool lReturn					= false;
+		FileStream lFileStream			= null;
 		try {
 			
 			// OPEN FILE
-			FileStream lFileStream		= new FileStream(pFilePath, FileMode.Open);
+			lFileStream					= new FileStream(pFilePath, FileMode.Open);
 			BinaryReader lBinaryReader	= new BinaryReader(lFileStream);
 			
 			// READ FILE
@@ -595,6 +600,8 @@ public class clSoundManager : MonoBehaviour {
 
 		} catch(System.Exception e) {
 			Debug.Log("clSoundManager::mLoadData -> Exception: " + e.ToString());
+		} finally {
+			if(lFileStream != null) lFileStream.Close();
 		}//try : catch
 		return lReturn;
 	}
@@ -602,10 +609,11 @@ public class clSoundManager : MonoBehaviour {
 	public bool mSaveData() {
 
 		bool lReturn					= false;
+		FileStream lFileStream			= null;
 		try {
 
 			// CREATE FILE
-			FileStream lFileStream		= new FileStream(pFilePath, FileMode.Create);
+			lFileStream					= new FileStream(pFilePath, FileMode.Create);
 			BinaryWriter lBinaryWriter	= new BinaryWriter(lFileStream);
 			
 			// WRITE FILE
@@ -621,6 +629,8 @@ public class clSoundManager : MonoBehaviour {
 
 		} catch(System.Exception e) {
 			Debug.Log("clSoundManager::mSaveData -> Exception: " + e.ToString());
+		} finally {
+			if(lFileStream != null) lFileStream.Close();
 		}//try : catch
 
 		return lReturn;

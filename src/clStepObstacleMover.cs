@@ -202,6 +202,7 @@ public class clStepObstacleMover : clStepObstacle {
 
   public override void Hide() {
     for (int i=0;i<mr.Length;i++) mr[i].enabled = false;
+    if (shadow) shadow.enabled = false;
 	// While the startup countdown runs, the collider stays on and the countdown turns it off.
 	if (delayedColliderDisableCounter == 0) theCollider.enabled = false;
 	currentState = STATE_HIDDEN; transform.localPosition = inPos;

@@ -154,6 +154,7 @@ public class clStepObstacleRotator : clStepObstacle {
 
   public override void Hide() {
     mr.enabled = false;
+    shadow.enabled = false;
 	// While the startup countdown runs, the collider stays on and the countdown turns it off.
 	if (delayedColliderDisableCounter == 0) theCollider.enabled = false;
 	currentState = STATE_HIDDEN; transform.localPosition = inPos;

@@ -138,11 +138,13 @@ public abstract class GameTest : IDisposable
 	/// <summary>Runs frames until the condition holds (at most the given number) and asserts that it does.</summary>
 	protected static void Until(Func<bool> done, int frames = 1200) { for (int i = 0; i < frames && !done(); i++) Frames(1); Assert.True(done()); }
 
-	/// <summary>After a Get gems tap: the rewarded video plays, its prize spinner is spun; returns the prize it paid.</summary>
-	protected int SpinVideoReward()
+	/// <summary>After a Get gems tap: the rewarded video plays, its prize spinner (with prizes of the given type) is
+	/// spun; returns the amount of the prize it stopped on.</summary>
+	protected int SpinVideoReward(clSpinnerPrize.ePrizeType prizeType = clSpinnerPrize.ePrizeType.CURRENCY)
 	{
 		Until(() => Popup<clPopupSpinner>() != null, 300);
 		clPopupSpinner spinner = Popup<clPopupSpinner>();
+		foreach (clSpinnerPrize prize in spinner.prizeList) prize.prizeType = prizeType;
 		Assert.True(Logged("Heyzap: rewarded video shown"));
 		Assert.Null(Find<clPopupNoButtons>());
 		Seconds(1.5f); // the hand comes after the prizes

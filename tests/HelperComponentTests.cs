@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -43,11 +44,10 @@ public class HelperComponentTests : GameTest
 			clControlBox keys = new clControlBox();
 			keys.mEnabled(true);
 			bool down = false, press = false, up = false;
-			Input.Press("leftcontrol"); Input.Press("Fire1");
-			PlayerLoop.Later(() => down = keys.mIsControlDown(A), 1);
-			PlayerLoop.Later(() => press = keys.mIsControlPress(A), 3);
-			PlayerLoop.Later(() => up = keys.mIsControlUp(A), 4);
-			Frames(4);
+			Input.Press("Fire1");
+			PlayerLoop.Later(() => { down = keys.mIsControlDown(A); press = keys.mIsControlPress(A); }, 1);
+			PlayerLoop.Later(() => up = keys.mIsControlUp(A), 2);
+			Frames(2);
 			Assert.True(down && press && up);
 		}
 		finally { SystemInfo.deviceType = DeviceType.Handheld; }
@@ -165,6 +165,15 @@ public class HelperComponentTests : GameTest
 		Assert.True(looped != null); // lives out the time it was given
 		Seconds(1.1f);
 		Assert.True(looped == null);
+
+		GameObject g = new GameObject("NoSystem");
+		g.SetActive(false);
+		clAutoDestructParticleSystem none = g.AddComponent<clAutoDestructParticleSystem>();
+		none.overrideLayer = true;
+		none.particles = new[] { new clParticleData() };
+		g.SetActive(true);
+		Frames(1);
+		Assert.True(none == null && !Logged("Exception"));
 	}
 
 	[Fact]
@@ -199,6 +208,11 @@ public class HelperComponentTests : GameTest
 
 		clRotateOverTime rot = new GameObject("Rot").AddComponent<clRotateOverTime>();
 		rot.rotationVector = new Vector3(0, 0, 45);
+		clRotateOverTime child = new GameObject("Child").AddComponent<clRotateOverTime>();
+		child.rotationVector = rot.rotationVector;
+		child.local = true;
+		child.transform.parent = new GameObject("Turned") { transform = { rotation = Quaternion.Euler(0, 0, 90) } }.transform;
+		child.transform.localRotation = Quaternion.identity;
 		Transform target = new GameObject("Target").transform;
 		target.position = new Vector3(1, 2, 3);
 		clFollowTransform follow = new GameObject("Follow").AddComponent<clFollowTransform>();
@@ -215,6 +229,18 @@ public class HelperComponentTests : GameTest
 		Seconds(1.99f);
 		Assert.True(follow.transform.position == new Vector3(5, 1, 0));
 		Assert.InRange(rot.transform.eulerAngles.z, 89f, 91f);
+		Assert.InRange(child.transform.localEulerAngles.z, 89f, 91f);
+	}
+
+	[Fact]
+	public void NewsfeedPictureIsShownFromItsSavedFile()
+	{
+		Texture2D photo = new Texture2D(8, 4);
+		Directory.CreateDirectory(SaveDir);
+		File.WriteAllBytes(Path.Combine(SaveDir, "newsfeed.jpg"), photo.EncodeToPNG());
+		SpriteRenderer sr = new GameObject("Newsfeed").AddComponent<SpriteRenderer>();
+		clPopupNewsfeed.mApplyProfilePicture(ref sr);
+		Assert.Equal(new Rect(0, 0, 8, 4), sr.sprite.rect);
 	}
 
 	[Fact]

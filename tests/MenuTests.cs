@@ -121,6 +121,49 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void OnDesktopAMouseClickOpensSettingsOnlyWhenReleasedOnTheButton()
+	{
+		MainMenu();
+		GameObject button = Menu.transform.Find("TopPivot/BtnSettings").gameObject;
+		Vector3 on = clGameRefs.pMenuCamera.pObject.GetComponent<Camera>().WorldToScreenPoint(button.transform.position);
+		SystemInfo.deviceType = DeviceType.Desktop;
+		try
+		{
+			Input.mousePosition = on;
+			Input.Press("Fire1");
+			Frames(1);
+			Input.mousePosition = Vector3.zero; // dragged off before the release
+			Frames(1);
+			Seconds(1);
+			Assert.IsType<clSubMain>(Menu);
+			Input.mousePosition = on;
+			Input.Press("Fire1");
+			Frames(2);
+			Seconds(1);
+			Assert.IsType<clSubOptions>(Menu);
+		}
+		finally { SystemInfo.deviceType = DeviceType.Handheld; }
+	}
+
+	[Fact]
+	public void MusicStartedDuringAFadeKeepsPlayingAndAPausedSoundKeepsItsSlot()
+	{
+		MainMenu();
+		clSoundManager sound = clGameRefs.pSoundManager;
+		sound.mSetFadeOut(0, 0.1f, 0.25f);
+		sound.mPlayMusic(1, true, 0);
+		Seconds(1);
+		Assert.True(sound.mIsMusicPlaying());
+
+		Seconds(2); // the menu's sounds have ended
+		sound.mPlaySound(clGameDefs.cSOUND_SPIN_LOOP, true);
+		sound.mPause(true);
+		sound.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
+		sound.mPause(false);
+		Assert.Contains(sound.GetComponents<AudioSource>(), a => a.isPlaying && a.clip.name == "19_SpinLoop");
+	}
+
+	[Fact]
 	public void LanguageCyclesTheFourLanguages()
 	{
 		clSubOptions options = OpenSettings();
@@ -221,9 +264,13 @@ public class MenuTests : GameTest
 		clSubOptions options = OpenSettings();
 		int tokens = Profile.mGetShopTokens();
 		Press(options, "PivotRight/BtnGetGems");
-		Assert.Equal(tokens + SpinVideoReward(), Saved().mGetShopTokens());
+		tokens += SpinVideoReward();
+		Assert.Equal(tokens, Saved().mGetShopTokens());
 		double wait = (Saved().mGetVideoRewardTargetTime() - DateTime.Now).TotalSeconds;
 		Assert.InRange(wait, 30, 60);
+		Press(options, "PivotRight/BtnGetGems");
+		SpinVideoReward(clSpinnerPrize.ePrizeType.NONE); // a prize that pays nothing closes the spinner too
+		Assert.Equal(tokens, Saved().mGetShopTokens());
 	}
 
 	[Fact]

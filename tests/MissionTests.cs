@@ -114,4 +114,18 @@ public class MissionTests : GameTest
 		Assert.True(Widget.stateUnlocked.activeSelf);
 		Assert.Equal("mission 2", Widget.txtMissionID.text);
 	}
+
+	[Fact]
+	public void SkipWhenTheReportedVideoIsNotLoadedShowsTheErrorAndLeavesSkipOn()
+	{
+		Start(0);
+		Vector3 p = clGameRefs.pMenuCamera.pObject.GetComponent<Camera>().WorldToScreenPoint(Widget.tcBtnSkip.transform.position);
+		Input.Tap(p.x, p.y);
+		Frames(2); // pressed and released: the video is asked for
+		Assert.False(Widget.tcBtnSkip.isInputEnabled);
+		clNotificationCenter.PostNotification(clGameRefs.pAdManager, "NTF_MISSIONS_INTERFACE_INCENTIVISED_VIDEO_AVAILABLE");
+		Assert.False(clGameRefs.pAdManager.mIsVideoLoaded());
+		Assert.NotNull(Popup<clPopupOk>());
+		Assert.True(Widget.tcBtnSkip.isInputEnabled);
+	}
 }

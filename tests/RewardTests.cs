@@ -56,6 +56,7 @@ public class RewardTests : GameTest
 		clPopupDailyReward dr = Find<clPopupDailyReward>();
 		Assert.True(dr.slots[0].tcBtnDay.isInputEnabled);
 		Assert.False(dr.slots[2].tcBtnDay.isInputEnabled);
+		Assert.StartsWith("47:59:", dr.slots[2].txtLockTimer.text);
 		clProfileManager saved = Saved();
 		Assert.Equal(0, saved.mGetDailyRewardCurrentDayIndex());
 		Assert.False(saved.mGetDailyRewardSlotCollected(0));

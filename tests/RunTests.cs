@@ -92,6 +92,10 @@ public class RunTests : GameTest
 		int score = clGameData.pProperties.pScore;
 		Contact(Obstacle);
 		Assert.True(e.jumper.willDie && !e.jumper.theMesh.activeSelf && !e.revivePivot.gameObject.activeSelf);
+		clStepObstacleRotator rotator = e.maestro.stepsArray.SelectMany(s => s.obstacleArray).OfType<clStepObstacleRotator>().First();
+		rotator.Grow();
+		Contact(rotator);
+		Assert.False(rotator.mr.enabled || rotator.shadow.enabled); // an exploded obstacle leaves no shadow behind
 		Until(() => e.currentState == clEngine.STATE_DEAD);
 		Assert.True(clGameRefs.pMainCamera.pScript.camDeathState > 0);
 		Until(() => MenuIdle(clMenuManager.SUB_IDX_GAME_OVER));
@@ -118,6 +122,13 @@ public class RunTests : GameTest
 			Until(() => MenuIdle(clMenuManager.SUB_IDX_GAME_OVER));
 			Assert.Equal(run == 3, Logged("interstitial shown"));
 		}
+		// The interstitial closed without the app losing focus: a later focus loss while sound is held paused
+		// (as an ad's audio holds it) does not arm the interstitial's safeguard, which would resume the sound.
+		Assert.True(clGameRefs.pSoundManager.mIsMusicPlaying());
+		clGameRefs.pAdManager.SendMessage("OnApplicationFocus", false);
+		clGameRefs.pSoundManager.mPause(true);
+		Seconds(4);
+		Assert.False(clGameRefs.pSoundManager.mIsMusicPlaying());
 	}
 
 	/// <summary>Dies with a score that offers revive (over 30 and over 70% of the best).</summary>

@@ -9,7 +9,7 @@ public class ShareTests : GameOverTest
 	Texture2D SharedPicture()
 	{
 		string png = Assert.Single(Directory.GetFiles(SaveDir, "*.png"));
-		Assert.Contains("act=android.intent.action.SEND typ=image/jpeg extras={android.intent.extra.STREAM=file://" + png, Log);
+		Assert.Contains("act=android.intent.action.SEND typ=image/png extras={android.intent.extra.STREAM=file://" + png, Log);
 		Texture2D picture = new Texture2D(2, 2);
 		Assert.True(picture.LoadImage(File.ReadAllBytes(png)));
 		return picture;
@@ -30,6 +30,15 @@ public class ShareTests : GameOverTest
 		Assert.Equal(512, picture.height);
 		Assert.Contains("android.intent.extra.TEXT=" + clLocStrings.cLST_SHARE_I_JUST_SCORED[clGameData.pLocalization.pLanguageIdx] + "150", Log);
 		Assert.Equal(1, clMissionSystem.missionSlot.executedAmount);
+
+		// a new best: the card offered "share and earn", so the share pays its reward
+		clPopupEarnedStars earned = Popup<clPopupEarnedStars>();
+		Assert.Equal("75", earned.amountText.text);
+		int tokens = Profile.mGetShopTokens();
+		Tap(earned.buttonPopGift.gameObject);
+		Seconds(5);
+		Tap(earned.buttonA.gameObject);
+		Assert.Equal(tokens + 75, Saved().mGetShopTokens());
 	}
 
 	[Fact]

@@ -6,7 +6,7 @@ using System.Linq;
 namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None = 0, A = 97, I = 105, LeftControl = 306 }
+	public enum KeyCode { None = 0, A = 97, I = 105 }
 	public enum DeviceType { Unknown, Handheld, Console, Desktop }
 
 	public struct Touch
@@ -26,10 +26,10 @@ namespace UnityEngine
 		public static int touchCount { get { return sTouches.Length; } }
 		public static Touch[] touches { get { return (Touch[])sTouches.Clone(); } }
 		public static Touch GetTouch(int index) { return sTouches[index]; }
-		public static bool GetKeyDown(KeyCode key) { return sDown.Contains(key.ToString().ToLowerInvariant()); }
 		public static bool GetKeyUp(KeyCode key) { return sUp.Contains(key.ToString().ToLowerInvariant()); }
 		public static bool GetKeyUp(string name) { return sUp.Contains(name.ToLowerInvariant()); }
 		public static bool GetButton(string name) { return sHeld.Contains(name.ToLowerInvariant()); }
+		public static bool GetButtonDown(string name) { return sDown.Contains(name.ToLowerInvariant()); }
 		public static bool GetButtonUp(string name) { return sUp.Contains(name.ToLowerInvariant()); }
 		public static bool GetMouseButtonDown(int button) { return sDown.Contains("mouse" + button); }
 		public static bool GetMouseButtonUp(int button) { return sUp.Contains("mouse" + button); }
