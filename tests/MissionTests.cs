@@ -123,7 +123,7 @@ public class MissionTests : GameTest
 		Input.Tap(p.x, p.y);
 		Frames(2); // pressed and released: the video is asked for
 		Assert.False(Widget.tcBtnSkip.isInputEnabled);
-		clNotificationCenter.PostNotification(clGameRefs.pAdManager, "NTF_MISSIONS_INTERFACE_INCENTIVISED_VIDEO_AVAILABLE");
+		clNotificationCenter.PostNotification(clGameRefs.pAdManager, "NTF_MISSIONS_INTERFACE_INCENTIVISED_VIDEO_AVAILABLE"); // reported before a video is loaded
 		Assert.False(clGameRefs.pAdManager.mIsVideoLoaded());
 		Assert.NotNull(Popup<clPopupOk>());
 		Assert.True(Widget.tcBtnSkip.isInputEnabled);
