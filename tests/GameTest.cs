@@ -64,10 +64,13 @@ public abstract class GameTest : IDisposable
 	/// <summary>Taps the centre of a menu object's collider, as a finger on the screen would, and runs the frames it takes.</summary>
 	protected static void Tap(GameObject button)
 	{
-		Vector3 p = clGameRefs.pMenuCamera.pObject.GetComponent<Camera>().WorldToScreenPoint(button.transform.position);
+		Vector3 p = ScreenPoint(button);
 		Input.Tap(p.x, p.y);
 		Frames(3);
 	}
+
+	/// <summary>Where a menu object stands on the screen, in pixels.</summary>
+	protected static Vector3 ScreenPoint(GameObject o) { return clGameRefs.pMenuCamera.pObject.GetComponent<Camera>().WorldToScreenPoint(o.transform.position); }
 
 	/// <summary>Quits and starts the game again over the files saved so far.</summary>
 	protected static void Restart()

@@ -124,8 +124,7 @@ public class MenuTests : GameTest
 	public void OnDesktopAMouseClickOpensSettingsOnlyWhenReleasedOnTheButton()
 	{
 		MainMenu();
-		GameObject button = Menu.transform.Find("TopPivot/BtnSettings").gameObject;
-		Vector3 on = clGameRefs.pMenuCamera.pObject.GetComponent<Camera>().WorldToScreenPoint(button.transform.position);
+		Vector3 on = ScreenPoint(Menu.transform.Find("TopPivot/BtnSettings").gameObject);
 		SystemInfo.deviceType = DeviceType.Desktop;
 		try
 		{

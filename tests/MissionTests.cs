@@ -119,7 +119,7 @@ public class MissionTests : GameTest
 	public void SkipWhenTheReportedVideoIsNotLoadedShowsTheErrorAndLeavesSkipOn()
 	{
 		Start(0);
-		Vector3 p = clGameRefs.pMenuCamera.pObject.GetComponent<Camera>().WorldToScreenPoint(Widget.tcBtnSkip.transform.position);
+		Vector3 p = ScreenPoint(Widget.tcBtnSkip.gameObject);
 		Input.Tap(p.x, p.y);
 		Frames(2); // pressed and released: the video is asked for
 		Assert.False(Widget.tcBtnSkip.isInputEnabled);
