@@ -231,7 +231,7 @@ public class clEnemy_A : clEnemyBase {
 
 
 	public override void NotifyTakeDamage (float damageVal) {
-		clGameRefs.pSoundManager.mPlaySound(2);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_COIN);
 		mFireParticle("Coin", mr.transform.position, false);
 		jumper.TriggerInvincibleBurst((clEngine.MOD_DoubleSpeedBurst?2:1));
 

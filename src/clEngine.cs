@@ -157,7 +157,7 @@ public class clEngine : MonoBehaviour {
 	}
 
 	public void DoTurbo() {
-		clGameRefs.pSoundManager.mPlaySound(25);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HEADSTART);
 		scrollFactorBackup = scrollFactor;
 		scrollFactor = 2.5f;
 	}
@@ -517,7 +517,7 @@ public class clEngine : MonoBehaviour {
 					clGameRefs.pHUD.pObject.SetActive(false);
 					enemyDispenser.SendEnemiesUnder();
 					if(!tryNewBallModeActive) {						
-						clGameRefs.pSoundManager.mPlaySound(1);
+						clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_GAME_OVER);
 						clGameRefs.pGameManager.mEventPlayerGameOver();
 					}
 					else {

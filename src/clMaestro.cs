@@ -165,7 +165,7 @@ public static int obstacleVirtualScore = 0;
 
             colorCycleInterpolationValue = 0;
             cycleColorState++;
-            clGameRefs.pSoundManager.mPlaySound(8);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TRANSITION);
             break;
 
          case 2:

@@ -196,7 +196,7 @@ void Start()
 
 				if( !clEngine.tryNewBallModeActive)
 				{
-					clGameRefs.pSoundManager.mPlaySound(11);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RESULT);
 				}
             }
             break;

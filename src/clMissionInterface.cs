@@ -154,7 +154,7 @@ public class clMissionInterface : MonoBehaviour
 					clMissionSystem.UnlockCurrentMission();
 
 					// play unlock sound
-					clGameRefs.pSoundManager.mPlaySound( 28 );
+					clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_MISSION_COMPLETED );
 
 					// re-setup mission interf based on new state
 					SetupInterfaceForMissionsystemCurrentState();
@@ -239,7 +239,7 @@ public class clMissionInterface : MonoBehaviour
 				}
 
                 pivotMissions.SpringToShowingPosition( 0f );
-                clGameRefs.pSoundManager.mPlaySound( 29 );
+                clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_SMOOTH_MOVE );
             }
         }
 		// ================================= ITEM SPRING AFTER DELAY ==================================================
@@ -253,7 +253,7 @@ public class clMissionInterface : MonoBehaviour
 
 				scCollectCheckMark.ScaleIn(false);
 				if( !clSubMain.hasDonePingSoundThisInstance )
-				{ clGameRefs.pSoundManager.mPlaySound( 28 ); }
+				{ clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_MISSION_COMPLETED ); }
 			}
 		}
 
@@ -387,7 +387,7 @@ public class clMissionInterface : MonoBehaviour
 			pivotIsHidden = false;
 
 			// play new mission sound
-			clGameRefs.pSoundManager.mPlaySound( 29 );
+			clGameRefs.pSoundManager.mPlaySound( clGameDefs.cSOUND_SMOOTH_MOVE );
 		}	
 	}
 	

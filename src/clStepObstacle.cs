@@ -90,6 +90,6 @@ public abstract class clStepObstacle : MonoBehaviour {
 
     public void PlayExplosionSound()
     {
-        clGameRefs.pSoundManager.mPlaySound(26);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_OBSTACLE_EXPLODES_1);
     }
 }

@@ -219,7 +219,7 @@ public class clStepObstacleBarrier : clStepObstacle {
         currentState = STATE_GROW;
         currentInterpolationValue = 0.0f;
 
-        clGameRefs.pSoundManager.mPlaySound(10);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BARRIER);
     }
 
     public void Shrink()

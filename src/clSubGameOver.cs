@@ -475,7 +475,7 @@ public class clSubGameOver : clSubMenu
                 {
                     if (soundCounterFlipState)
                     {
-                        clGameRefs.pSoundManager.mPlaySound(30);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_GAME_POINT);
                     }
 
                     soundCounterFlipState = !soundCounterFlipState;
@@ -806,7 +806,7 @@ public class clSubGameOver : clSubMenu
 
         if (processCurrencyUpdate == true )
         {
-            clGameRefs.pSoundManager.mStopSound(24);
+            clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_CURRENCY_INC_LOOP);
         }
         
         clGameRefs.pAdManager.mCtrlShow(false);
@@ -874,7 +874,7 @@ public class clSubGameOver : clSubMenu
     {
         if (clGameRefs.pSoundManager.mIsMusicPlaying("00_Menu") == false)
         {
-            clGameRefs.pSoundManager.mPlayMusic(0, true, 0);
+            clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU, true, 0);
         }
     }
     public static void PlayMusicGame()
@@ -907,7 +907,7 @@ public class clSubGameOver : clSubMenu
                 processCurrencyIncrement = 1;
             }
 
-            clGameRefs.pSoundManager.mPlaySound(24, true);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CURRENCY_INC_LOOP, true);
         }
     }
     private void ExecuteProcessCurrencyUpdate()
@@ -915,8 +915,8 @@ public class clSubGameOver : clSubMenu
         processCurrencyStartValue += processCurrencyIncrement; 
         if (processCurrencyStartValue >= processCurrencyEndValue)
         {
-            clGameRefs.pSoundManager.mStopSound(24);
-            clGameRefs.pSoundManager.mPlaySound(2);
+            clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_CURRENCY_INC_LOOP);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_COIN);
 
             processCurrencyStartValue = processCurrencyEndValue;
             processCurrencyUpdate = false;

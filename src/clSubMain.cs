@@ -44,7 +44,7 @@ public class clSubMain : clSubMenu
             Debug.Log ("ERROR: Main Pivot is null");
         }
 
-        clGameRefs.pSoundManager.mPlaySound(9);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_INTRO);
 
         clSubGameOver.PlayMusicMenu ();
 
@@ -75,7 +75,7 @@ public class clSubMain : clSubMenu
                     mFireParticle ("MenuRewardCollect", new Vector3 (0f, 0.009f, 0f), shopScaler.gameObject.transform);
                     shopScaler.ScaleIn (false);
 
-                    clGameRefs.pSoundManager.mPlaySound(23);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_PING);
                 }
             }
         }

@@ -111,7 +111,7 @@ public class clSubOptions : clSubMenu
         this.SetSfxState();
 
         if (clGameRefs.pSoundManager.mGetSoundCapabilities()) {
-            clGameRefs.pSoundManager.mPlaySound(0);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
         } else {
             clGameRefs.pSoundManager.mStopSound();
             clGameRefs.pSoundManager.mStopMusic();
