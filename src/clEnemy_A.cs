@@ -235,7 +235,7 @@ public class clEnemy_A : clEnemyBase {
 		mFireParticle("Coin", mr.transform.position, false);
 		jumper.TriggerInvincibleBurst((clEngine.MOD_DoubleSpeedBurst?2:1));
 
-		clMissionSystem.NotifyMissionEvent(1, 1, null);
+		clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_GOT_SPEED_BURST, 1, null);
 
 		Kill();
 	}

@@ -307,7 +307,7 @@ public class clEngine : MonoBehaviour {
 			powerPivot.SetActive(true);
 			clSWBStoreProduct.GetLocalizedBallPowerString(textParticleSpecialPower.txtText, productIndex);
 			textParticleSpecialPower.Activate();
-			clMissionSystem.NotifyMissionEvent(4, 1, null);
+			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_PLAY_SPECIAL_BALL, 1, null);
 		}
 		else {
 			powerPivot.SetActive(false);

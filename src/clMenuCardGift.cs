@@ -190,7 +190,7 @@ public class clMenuCardGift : clMenuCard
 
 		//Display popup showing the gift reward.
 		clPopupEarnedStars.rewardAmount 					= amount;
-		clPopupEarnedStars.rewardType 						= 0;
+		clPopupEarnedStars.rewardType 						= clPopupEarnedStars.cREWARD_TYPE_GEMS;
 		// These static popup fields are set before RequestPopupOK so the reward popup can read
 		// them.
 		clPopupEarnedStars.allowOneMoreWithVideoReward		= true;

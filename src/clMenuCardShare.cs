@@ -341,11 +341,11 @@ public class clMenuCardShare : clMenuCard
 		if(rewardMode == cREWARD_ENABLED)
 		{
 			clPopupEarnedStars.rewardAmount = cSHARE_REWARD_AMOUNT[shareRewardAmountIndex];
-			clPopupEarnedStars.rewardType = 0;
+			clPopupEarnedStars.rewardType = clPopupEarnedStars.cREWARD_TYPE_GEMS;
 			clPopupEarnedStars.allowOneMoreWithVideoReward = false;
 			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(7, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], "NTF_GAME_OVER_SHARE_REWARD_RECEIVED", true);
 		}
-        clMissionSystem.NotifyMissionEvent(6, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SHARE_SCORE, 1, null);
         Debug.Log("Shared: " + msg);
     }
 
@@ -392,11 +392,11 @@ public class clMenuCardShare : clMenuCard
 			if(rewardMode == cREWARD_ENABLED)
 			{
 				clPopupEarnedStars.rewardAmount = cSHARE_REWARD_AMOUNT[shareRewardAmountIndex];
-				clPopupEarnedStars.rewardType = 0;
+				clPopupEarnedStars.rewardType = clPopupEarnedStars.cREWARD_TYPE_GEMS;
 				clPopupEarnedStars.allowOneMoreWithVideoReward = false;
 				clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(7, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], "NTF_GAME_OVER_SHARE_REWARD_RECEIVED", true);
 			}
-            clMissionSystem.NotifyMissionEvent(6, 1, null);
+            clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SHARE_SCORE, 1, null);
         }
 		else
 		// Fail State

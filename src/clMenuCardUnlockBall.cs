@@ -265,7 +265,7 @@ public class clMenuCardUnlockBall : clMenuCard
 			                                                             "NTF_GAME_OVER_UNLOCKED_BALL", 
 			                                                             false);
 
-            clMissionSystem.NotifyMissionEvent(10, 1, null);
+            clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_CHAR_UNLOCK, 1, null);
 
             readyToUnlock = false;
             clSubMain.DelayTryNewBallCounter();                    

@@ -16,13 +16,13 @@ public class clMissionCallbacks : MonoBehaviour
 		
 			if (clMissionSystem.missionSlot.executedAmount >= clMissionDefs.missionDefinitions[missionIndex].targetAmount)
 			{
-				return 1;
+				return clMissionDefs.MISSION_RESULT_COMPLETED;
 			}
 			
-			return 0;
+			return clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 		}	
 
-		return -1;
+		return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 	}
 	
 	public static int MCB_Execute_X_Times_Subtype(int eventName, int paramCount, System.Object paramData)
@@ -37,15 +37,15 @@ public class clMissionCallbacks : MonoBehaviour
 			
 				if (clMissionSystem.missionSlot.executedAmount >= clMissionDefs.missionDefinitions[missionIndex].targetAmount)
 				{
-					return 1;
+					return clMissionDefs.MISSION_RESULT_COMPLETED;
 				}
 				
-				return 0;
+				return clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 			}
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}	
 
-		return -1;
+		return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 	}
 	
 	public static int MCB_Execute_X_Times_NotSubtype(int eventName, int paramCount, System.Object paramData)
@@ -60,15 +60,15 @@ public class clMissionCallbacks : MonoBehaviour
 			
 				if (clMissionSystem.missionSlot.executedAmount >= clMissionDefs.missionDefinitions[missionIndex].targetAmount)
 				{
-					return 1;
+					return clMissionDefs.MISSION_RESULT_COMPLETED;
 				}
 				
-				return 0;
+				return clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 			}
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}	
 
-		return -1;
+		return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 	}
 	
 	public static int MCB_Get_X_Collectables(int eventName, int paramCount, System.Object paramData)
@@ -83,15 +83,15 @@ public class clMissionCallbacks : MonoBehaviour
 			
 				if (clMissionSystem.missionSlot.executedAmount >= clMissionDefs.missionDefinitions[missionIndex].targetAmount)
 				{
-					return 1;
+					return clMissionDefs.MISSION_RESULT_COMPLETED;
 				}
 				
-				return 0;
+				return clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 			}
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}	
 
-		return -1;
+		return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 	}
 
 	public static int MCB_Execute_X_Times_With_Character(int eventName, int paramCount, System.Object paramData)
@@ -108,15 +108,15 @@ public class clMissionCallbacks : MonoBehaviour
 			
 				if (clMissionSystem.missionSlot.executedAmount >= clMissionDefs.missionDefinitions[missionIndex].targetAmount)
 				{
-					return 1;
+					return clMissionDefs.MISSION_RESULT_COMPLETED;
 				}
 				
-				return 0;
+				return clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 			}
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}	
 
-		return -1;
+		return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 	}	
 	
 	public static int MCB_Execute_X_Times_ValueOverMinimum(int eventName, int paramCount, System.Object paramData)
@@ -133,13 +133,13 @@ public class clMissionCallbacks : MonoBehaviour
 			
 			if (clMissionSystem.missionSlot.executedAmount >= clMissionDefs.missionDefinitions[missionIndex].targetAmount)
 			{
-				return 1;
+				return clMissionDefs.MISSION_RESULT_COMPLETED;
 			}
 			
-			return 0;
+			return clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 		}	
 
-		return -1;
+		return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 	}	
 
 	public static int MCB_Execute_X_Times_Value_Between_Min_Max(int eventName, int paramCount, object paramData)
@@ -156,13 +156,13 @@ public class clMissionCallbacks : MonoBehaviour
 			
 			if (clMissionSystem.missionSlot.executedAmount >= clMissionDefs.missionDefinitions[missionIndex].targetAmount)
 			{
-				return 1;
+				return clMissionDefs.MISSION_RESULT_COMPLETED;
 			}
 			
-			return 0;
+			return clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 		}	
 
-		return -1;
+		return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 	}
 
 	public static int MCB_Execute_X_Times_Night_Mode(int eventName, int paramCount, System.Object paramData)
@@ -171,7 +171,7 @@ public class clMissionCallbacks : MonoBehaviour
 		
 		if (!clGameRefs.pProfileManager.mGetNightMode())
 		{
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}
 		
 		if (eventName == clMissionDefs.missionDefinitions[missionIndex].missionEvent)
@@ -180,13 +180,13 @@ public class clMissionCallbacks : MonoBehaviour
 		
 			if (clMissionSystem.missionSlot.executedAmount >= clMissionDefs.missionDefinitions[missionIndex].targetAmount)
 			{
-				return 1;
+				return clMissionDefs.MISSION_RESULT_COMPLETED;
 			}
 			
-			return 0;
+			return clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 		}	
 
-		return -1;
+		return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 	}
 	
 	public static int MCB_Execute_X_Times_Subtype_Night_Mode(int eventName, int paramCount, System.Object paramData)
@@ -195,7 +195,7 @@ public class clMissionCallbacks : MonoBehaviour
 		
 		if (!clGameRefs.pProfileManager.mGetNightMode())
 		{
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}		
 		
 		if (eventName == clMissionDefs.missionDefinitions[missionIndex].missionEvent)
@@ -206,14 +206,14 @@ public class clMissionCallbacks : MonoBehaviour
 			
 				if (clMissionSystem.missionSlot.executedAmount >= clMissionDefs.missionDefinitions[missionIndex].targetAmount)
 				{
-					return 1;
+					return clMissionDefs.MISSION_RESULT_COMPLETED;
 				}
 				
-				return 0;
+				return clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 			}
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}	
 
-		return -1;
+		return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 	}
 }

@@ -154,8 +154,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -173,8 +173,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -192,8 +192,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -211,8 +211,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -230,8 +230,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -249,8 +249,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -268,8 +268,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -287,8 +287,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             31, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_ValueOverMinimum, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -306,8 +306,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -325,8 +325,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -344,8 +344,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -363,8 +363,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -382,8 +382,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -401,8 +401,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -420,8 +420,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -439,8 +439,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             30, // MINIMUM TARGET RANGE
             40, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_Value_Between_Min_Max, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -458,8 +458,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -477,8 +477,8 @@ public class clMissionDefs {
             25, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_Subtype_Night_Mode, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -496,8 +496,8 @@ public class clMissionDefs {
             29, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_With_Character, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -515,8 +515,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -534,8 +534,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -553,8 +553,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -572,8 +572,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_Night_Mode, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -591,8 +591,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -610,8 +610,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             51, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_ValueOverMinimum, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -629,8 +629,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -648,8 +648,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -667,8 +667,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -686,8 +686,8 @@ public class clMissionDefs {
             37, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_With_Character, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -705,8 +705,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -724,8 +724,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -743,8 +743,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_Night_Mode, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -762,8 +762,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -781,8 +781,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -800,8 +800,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -819,8 +819,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -838,8 +838,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             60, // MINIMUM TARGET RANGE
             70, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_Value_Between_Min_Max, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -857,8 +857,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_Night_Mode, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -876,8 +876,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -895,8 +895,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -914,8 +914,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -933,8 +933,8 @@ public class clMissionDefs {
             25, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_With_Character, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -952,8 +952,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -971,8 +971,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -990,8 +990,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -1009,8 +1009,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -1028,8 +1028,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             81, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times_ValueOverMinimum, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -1047,8 +1047,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             true, // REQUIRE IMMEDIATE EVALUATION
@@ -1066,8 +1066,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION
@@ -1085,8 +1085,8 @@ public class clMissionDefs {
             0, // TARGET SUBTYPE
             0, // MINIMUM TARGET RANGE
             0, // MAXIMUM TARGET RANGE
-            0, // REWARD TYPE
-            50, // REWARD AMOUNT
+            MISSION_REWARD_TYPE_COINS, // REWARD TYPE
+            REWARD_LV_1, // REWARD AMOUNT
             -1, // SPECIAL REQUEST
             clMissionCallbacks.MCB_Execute_X_Times, // EVALUATION CALLBACK
             false, // DO NOT REQUIRE IMMEDIATE EVALUATION

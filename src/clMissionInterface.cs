@@ -98,7 +98,7 @@ public class clMissionInterface : MonoBehaviour
 
 		switch( missionSystemSlotState )
 		{
-			case 2: // completed
+			case clMissionSystem.cMISSION_STATE_COMPLETED: // completed
 			{
 				int missionID = clMissionSystem.missionSlot.missionID;
 
@@ -129,7 +129,7 @@ public class clMissionInterface : MonoBehaviour
 				doCompletedBleep = true;
 				break;
 			}
-			case 1: // locked
+			case clMissionSystem.cMISSION_STATE_LOCKED: // locked
 			{
 				// setup LOCKED STATE
 				txtLockedDesc.text = clMissionLocStrings.cMSTR_LOCKED[ clGameData.pLocalization.pLanguageIdx ];
@@ -168,7 +168,7 @@ public class clMissionInterface : MonoBehaviour
 
 				break;
 			}
-			case 0: // unlocked
+			case clMissionSystem.cMISSION_STATE_UNLOCKED: // unlocked
 			{
 				int missionID = clMissionSystem.missionSlot.missionID;
 
@@ -348,7 +348,7 @@ public class clMissionInterface : MonoBehaviour
 
         // save reward total
         clPopupEarnedStars.rewardAmount = rewardAmount;
-        clPopupEarnedStars.rewardType = 0;
+        clPopupEarnedStars.rewardType = clPopupEarnedStars.cREWARD_TYPE_GEMS;
         clPopupEarnedStars.allowOneMoreWithVideoReward = false;
 
         // deliver reward !!

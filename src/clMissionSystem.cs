@@ -165,7 +165,7 @@ public class clMissionSystem : MonoBehaviour
 		pProfilesMissionData.pExecutedAmount = 0;
 		pProfilesMissionData.pCompleted = 0;
 		pProfilesMissionData.pIsLocked = inLockedState;
-		pProfilesMissionData.pMissionUnlockTargetTime = DateTime.Now.AddMinutes (5);
+		pProfilesMissionData.pMissionUnlockTargetTime = DateTime.Now.AddMinutes (clMissionDefs.cMISSION_LOCK_TIME_DEFAULT_MINUTES);
 
 		instance.mSaveData ();
 	}
@@ -327,32 +327,32 @@ public class clMissionSystem : MonoBehaviour
 	{
 		if (disableSystem)
 		{
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}
 
 		if (ignoreMissionNotifications)
 		{
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}
 
 		if (missionSlot.slotActive == 0)
 		{
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}
 		
 		if (missionSlot.missionDone == 1)
 		{
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}
 
 		if (pProfilesMissionData.pIsLocked)
 		{
-			return -1;
+			return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		}
 
 		//recover mission id from data structure
 		int missionID = missionSlot.missionID;
-		int missionReplyStatus = -1;
+		int missionReplyStatus = clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 		
 		//evaluate the mission first (sending back to specialized mission class the received parameters as related to the mission)		
 		if (clMissionDefs.missionDefinitions[missionID].evaluateConditionsCallBack != null)
@@ -363,16 +363,16 @@ public class clMissionSystem : MonoBehaviour
 		//check mission evaluation result status
 		switch (missionReplyStatus)
 		{
-			case -1:
+			case clMissionDefs.MISSION_RESULT_NOT_RELEVANT:
 				break;
-			case 0:
+			case clMissionDefs.MISSION_RESULT_NOT_COMPLETED:
 				//mission requested imediate evaluation??
 				if(clMissionDefs.missionDefinitions[missionID].requireImediateEvaluation)
 				{
 					imediateEvaluationRequestFlag = true;
 				}
 			break;
-			case 1:
+			case clMissionDefs.MISSION_RESULT_COMPLETED:
 				//set mission data
 				missionSlot.missionDone = 1;
 			    clMissionSystem inst = clMissionSystem.GetInstance ();

@@ -420,7 +420,7 @@ public class clPopupDailyReward : clPopup
             case cDR_TYPE_TOKENS: // Tokens
 
                 clPopupEarnedStars.rewardAmount = cDAILY_REWARD_META_DATA[dayIndex].rewardAmount;
-                clPopupEarnedStars.rewardType = 0;
+                clPopupEarnedStars.rewardType = clPopupEarnedStars.cREWARD_TYPE_GEMS;
 
                 clPopupEarnedStars.allowOneMoreWithVideoReward = false;
 
@@ -433,7 +433,7 @@ public class clPopupDailyReward : clPopup
             case cDR_TYPE_JUMP_POINTS: // Jump Points
 
                 clPopupEarnedStars.rewardAmount = cDAILY_REWARD_META_DATA[dayIndex].rewardAmount;
-                clPopupEarnedStars.rewardType = 1;
+                clPopupEarnedStars.rewardType = clPopupEarnedStars.cREWARD_TYPE_JUMP_POINTS;
 
                 clPopupEarnedStars.allowOneMoreWithVideoReward = false;
 

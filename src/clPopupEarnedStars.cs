@@ -187,7 +187,7 @@ public class clPopupEarnedStars : clPopup
             // Move to the wait for events state
             currentState = cSTATE_WAIT_REWARD_AMOUNT_EVENT;
 
-            clMissionSystem.NotifyMissionEvent(7, 1, null);
+            clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_COLLECT_A_GIFT, 1, null);
         }
         else
         {

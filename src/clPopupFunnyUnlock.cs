@@ -153,7 +153,7 @@ public class clPopupFunnyUnlock : clPopup
             string text = clLocStrings.cLST_SHARE_CHECK_MY_UNLOCK[clGameData.pLocalization.pLanguageIdx];
             clMenuManager.shareIntent = clMenuManager.cSHARE_INTENT_CHARACTER;
             clAndroidTools.ShareScreenshot(tex, text, string.Empty);
-            clMissionSystem.NotifyMissionEvent(8, 1, null);
+            clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SHARE_CHAR, 1, null);
         }
         else
         {

@@ -89,7 +89,7 @@ public class clPopupSpinner : clPopup {
 
 
 	public void NTF_START_SPINNER(){
-		clMissionSystem.NotifyMissionEvent( 16, 1, null );
+		clMissionSystem.NotifyMissionEvent( clMissionDefs.MISSION_EVENT_PLAY_SPINNER, 1, null );
 		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_SPIN_LOOP, true);
 		mFireParticle("StartSpinner", Vector3.zero);			
 		

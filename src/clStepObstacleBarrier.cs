@@ -259,7 +259,7 @@ public class clStepObstacleBarrier : clStepObstacle {
 
     public override void Explode()
     {
-        clMissionSystem.NotifyMissionEvent(12, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_BREAK_OBSTACLE, 1, null);
 
         PlayExplosionSound();
 
