@@ -365,7 +365,7 @@ public class clEngine : MonoBehaviour {
 				break;
 
 			case MANAGE_ACTION_MENU:
-                    clGameRefs.pMenuManager.pScript.RequestMenuIndex(4);
+                    clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_PAUSE);
 				
 				break;
 
@@ -630,7 +630,7 @@ public class clEngine : MonoBehaviour {
 		if(!clSubMain.VerifyInternetWithFeedbackPopup()) {
             return;
         }
-		videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(5, 
+		videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_NO_BUTTONS_SPINNER, 
 																											  clLocStrings.cLST_POPUP_TITLE_FREE_STARS[clGameData.pLocalization.pLanguageIdx],
 																											  clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT[clGameData.pLocalization.pLanguageIdx],
 																											  string.Empty, false, 0.0f, true);
@@ -652,7 +652,7 @@ public class clEngine : MonoBehaviour {
 		}
 		else
 		{
-            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, 
+            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, 
                                                   clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx],
                                                   clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx],
                                                   clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], "NTF_ENGINE_REVIVE_FAIL_WAIT_POPUP_CLOSES", true);
@@ -661,7 +661,7 @@ public class clEngine : MonoBehaviour {
 
 	public void NTF_ENGINE_INCENTIVISED_VIDEO_FAILED() {
 		KillVideoRewardPopup();
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, 
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, 
                                                   clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx],
                                                   clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx],
                                                   clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], "NTF_ENGINE_REVIVE_FAIL_WAIT_POPUP_CLOSES", true);
@@ -683,7 +683,7 @@ public class clEngine : MonoBehaviour {
 
 	void PromptTryNewBallKeep() {
 		clPopupTryNewBallKeep.BallToBeShowcasedIndex = tryNewBallModeProductID;
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(22, 
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_TRY_NEW_BALL_KEEP, 
 												string.Empty,
 												string.Empty,
 												string.Empty, false, 0.0f, false);

@@ -69,7 +69,7 @@ public class clGameManager : MonoBehaviour
         else
         {
             //  Request to show the main menu.
-            clGameRefs.pMenuManager.pScript.RequestMenuIndex (0);
+            clGameRefs.pMenuManager.pScript.RequestMenuIndex (clMenuManager.SUB_IDX_MAIN_MENU);
         }
 
         //  Unit camera is back in normal position.
@@ -92,7 +92,7 @@ public class clGameManager : MonoBehaviour
         else
         {
             //  Request to show the main menu.
-            clGameRefs.pMenuManager.pScript.RequestMenuIndex (5);
+            clGameRefs.pMenuManager.pScript.RequestMenuIndex (clMenuManager.SUB_IDX_SHOP);
         }
     }
     //////////
@@ -130,7 +130,7 @@ public class clGameManager : MonoBehaviour
         if (pPaused)
         {
             //  Go fo pause menu.
-            clGameRefs.pMenuManager.pScript.RequestMenuIndex (4);
+            clGameRefs.pMenuManager.pScript.RequestMenuIndex (clMenuManager.SUB_IDX_PAUSE);
         }
         else
         {
@@ -354,7 +354,7 @@ public class clGameManager : MonoBehaviour
                         if (pPopUpInterID == -1)
                         {
                             //  Loading interstitial pop-up.
-                            pPopUpInterID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons (8, string.Empty, string.Empty, string.Empty, false, 0f, true);
+                            pPopUpInterID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons (clPopupManager.POPUP_ID_JUST_SPINNER, string.Empty, string.Empty, string.Empty, false, 0f, true);
                         }
                     }
 
@@ -383,13 +383,13 @@ public class clGameManager : MonoBehaviour
         }
 
         //  Results for 'game over'.
-        clGameRefs.pMenuManager.pScript.RequestMenuIndex (2);
+        clGameRefs.pMenuManager.pScript.RequestMenuIndex (clMenuManager.SUB_IDX_GAME_OVER);
         pPrgCtrl = enPrgCtrl.Null;
     }
 
     public void mShowGameResults ()
     {
-        if (pPrgCtrl == enPrgCtrl.Idle && !clGameData.pGame.pRunning && clGameRefs.pMenuManager.pScript.activeSubMenuIndex != 2)
+        if (pPrgCtrl == enPrgCtrl.Idle && !clGameData.pGame.pRunning && clGameRefs.pMenuManager.pScript.activeSubMenuIndex != clMenuManager.SUB_IDX_GAME_OVER)
         {
             mRequestGameOverMenu ();
         }
@@ -433,7 +433,7 @@ public class clGameManager : MonoBehaviour
         clGameRefs.pProfileManager.mSaveData ();
 
         mGameCenterPostScore();
-        pGameResults.mSetUp (8, 2);
+        pGameResults.mSetUp (8, clMenuManager.SUB_IDX_GAME_OVER);
 
         //  Load interstitial.
         pPopUpInterID = -1;                                         

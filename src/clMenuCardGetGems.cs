@@ -148,7 +148,7 @@ public class clMenuCardGetGems : clMenuCard
 
 		// The returned ID is kept so that whichever ad callback arrives can dismiss this wait
 		// popup.
-		videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(5, 
+		videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_NO_BUTTONS_SPINNER, 
 			clLocStrings.cLST_POPUP_TITLE_FREE_STARS [clGameData.pLocalization.pLanguageIdx], 
 			clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT  [clGameData.pLocalization.pLanguageIdx], 
 			string.Empty, 
@@ -176,7 +176,7 @@ public class clMenuCardGetGems : clMenuCard
 		}
 		else
 		{
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, 
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, 
 				clLocStrings.cLST_POPUP_TITLE_OOPS					[clGameData.pLocalization.pLanguageIdx], 
 				clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER  [clGameData.pLocalization.pLanguageIdx], 
 				clLocStrings.cLST_POPUP_BTN_OK  	   			 	[clGameData.pLocalization.pLanguageIdx],
@@ -190,7 +190,7 @@ public class clMenuCardGetGems : clMenuCard
 	{
 		KillVideoRewardPopup ();
 
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, 
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, 
 			clLocStrings.cLST_POPUP_TITLE_OOPS					[clGameData.pLocalization.pLanguageIdx], 
 			clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER  [clGameData.pLocalization.pLanguageIdx], 
 			clLocStrings.cLST_POPUP_BTN_OK  	   			 	[clGameData.pLocalization.pLanguageIdx],
@@ -203,7 +203,7 @@ public class clMenuCardGetGems : clMenuCard
 		// runs.
 		clPopupSpinner.notificationAfterPopupClose = "NTF_MC_GET_GEMS_REEVALUATE_VIDEO_REWARD";
 
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(16, 
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_REWARD_SPINNER, 
 			string.Empty, 
 			string.Empty , 
 			string.Empty, 
@@ -221,7 +221,7 @@ public class clMenuCardGetGems : clMenuCard
 		UpdateVideoRewardState();
 
 		// Posted only when the menu manager's active submenu index is 2.
-		if(clGameRefs.pMenuManager.pScript.activeSubMenuIndex == 2)
+		if(clGameRefs.pMenuManager.pScript.activeSubMenuIndex == clMenuManager.SUB_IDX_GAME_OVER)
 		{
 			clNotificationCenter.PostNotification(this, "NTF_GAMEOVER_VIDEO_REWARD_RECIEVED");
 		}

@@ -194,7 +194,7 @@ public class clMenuCardGift : clMenuCard
 		// These static popup fields are set before RequestPopupOK so the reward popup can read
 		// them.
 		clPopupEarnedStars.allowOneMoreWithVideoReward		= true;
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(7, 
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_EARNED_STARS, 
 			clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS  [clGameData.pLocalization.pLanguageIdx], 
 			clLocStrings.cLST_POPUP_MSG_YOU_EARNED 		   [clGameData.pLocalization.pLanguageIdx], 
 			clLocStrings.cLST_POPUP_BTN_OK 		  		   [clGameData.pLocalization.pLanguageIdx],

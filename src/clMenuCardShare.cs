@@ -343,7 +343,7 @@ public class clMenuCardShare : clMenuCard
 			clPopupEarnedStars.rewardAmount = cSHARE_REWARD_AMOUNT[shareRewardAmountIndex];
 			clPopupEarnedStars.rewardType = clPopupEarnedStars.cREWARD_TYPE_GEMS;
 			clPopupEarnedStars.allowOneMoreWithVideoReward = false;
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(7, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], "NTF_GAME_OVER_SHARE_REWARD_RECEIVED", true);
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_EARNED_STARS, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], "NTF_GAME_OVER_SHARE_REWARD_RECEIVED", true);
 		}
         clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SHARE_SCORE, 1, null);
         Debug.Log("Shared: " + msg);
@@ -353,7 +353,7 @@ public class clMenuCardShare : clMenuCard
 	void 			ShowGifSharePopup()
 	{
 		clPopupGifShareSelect.rewardAmount = rewardMode == cREWARD_ENABLED ? cSHARE_REWARD_AMOUNT[shareRewardAmountIndex] : -1;
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNoCancel(19, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "NTF_SHARE_CARD_GIF_SHARE_SELECT_OPTION");
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNoCancel(clPopupManager.POPUP_ID_GIF_SHARE_SELECT, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "NTF_SHARE_CARD_GIF_SHARE_SELECT_OPTION");
 	}
 
 	// Notification handler for GIF popup selector
@@ -362,17 +362,17 @@ public class clMenuCardShare : clMenuCard
 		// Facebook?
 		switch((int)n.pData["result"])
 		{
-            case 0:
+            case clPopupManager.RESULT_BTN_A:
                 gifShareTargetPlatform = cGIF_TARGET_PLATFORM_FACEBOOK;
-                popupGifUploadID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(20, string.Empty, string.Empty, string.Empty, false, 0f, true);
+                popupGifUploadID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_GIF_UPLOAD, string.Empty, string.Empty, string.Empty, false, 0f, true);
                 gifSavingState = cGIF_SAVING_STATE_SAVING;
                 break;
-            case 1:
+            case clPopupManager.RESULT_BTN_B:
                 gifShareTargetPlatform = cGIF_TARGET_PLATFORM_TWITTER;
-                popupGifUploadID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(20, string.Empty, string.Empty, string.Empty, false, 0f, true);
+                popupGifUploadID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_GIF_UPLOAD, string.Empty, string.Empty, string.Empty, false, 0f, true);
                 gifSavingState = cGIF_SAVING_STATE_SAVING;
                 break;
-		case 2:
+		case clPopupManager.RESULT_BTN_C:
 			
 			break;
 		default:
@@ -394,14 +394,14 @@ public class clMenuCardShare : clMenuCard
 				clPopupEarnedStars.rewardAmount = cSHARE_REWARD_AMOUNT[shareRewardAmountIndex];
 				clPopupEarnedStars.rewardType = clPopupEarnedStars.cREWARD_TYPE_GEMS;
 				clPopupEarnedStars.allowOneMoreWithVideoReward = false;
-				clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(7, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], "NTF_GAME_OVER_SHARE_REWARD_RECEIVED", true);
+				clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_EARNED_STARS, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], "NTF_GAME_OVER_SHARE_REWARD_RECEIVED", true);
 			}
             clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SHARE_SCORE, 1, null);
         }
 		else
 		// Fail State
 		{
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, string.Empty, clLocStrings.cLST_CARD_SHARE_POPUP_SHARE_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, string.Empty, clLocStrings.cLST_CARD_SHARE_POPUP_SHARE_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
 		}
 	}
 	#endregion

@@ -253,13 +253,13 @@ public class clMenuCardUnlockBall : clMenuCard
 			clGameRefs.pProfileManager.mSaveData();				
 			
 			// If in shop screen - update entire UI
-			if(clGameRefs.pMenuManager.pScript.activeSubMenuIndex == 2)
+			if(clGameRefs.pMenuManager.pScript.activeSubMenuIndex == clMenuManager.SUB_IDX_GAME_OVER)
 			{
                 clNotificationCenter.PostNotification(this, "NTF_GLITCH_SNAP_HIDE_PIVOTS");
 			}			
 			
 			// Display Victory Try New Ball Popup
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(6, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], 
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_UNLOCK_CHAR, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], 
 			                                                             string.Empty, 
 			                                                             clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], 
 			                                                             "NTF_GAME_OVER_UNLOCKED_BALL", 

@@ -121,7 +121,7 @@ public class clMenuManager : MonoBehaviour {
 
 			case STATE.TRANSITION_IN:
 				activeSubMenuIndex = requestedMenuIndexBuffer;
-				requestedMenuIndexBuffer = -1;
+				requestedMenuIndexBuffer = SUB_IDX_NONE;
 				
 				pCurrentState = STATE.IDLE;
 			break;

@@ -357,7 +357,7 @@ public class clMissionInterface : MonoBehaviour
 
         // ask users to press ok to colect popups
         clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(
-            7, 
+            clPopupManager.POPUP_ID_EARNED_STARS, 
             clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx],
             clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx],  
             clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],
@@ -419,7 +419,7 @@ public class clMissionInterface : MonoBehaviour
 
         // spom "please wait video dialog"
         videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons( 
-            5, 
+            clPopupManager.POPUP_ID_NO_BUTTONS_SPINNER, 
             clLocStrings.cLST_POPUP_TITLE_FREE_STARS[clGameData.pLocalization.pLanguageIdx], 
             clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT[clGameData.pLocalization.pLanguageIdx],
             string.Empty,
@@ -446,7 +446,7 @@ public class clMissionInterface : MonoBehaviour
         }
         else
         {
-            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK( 0, 
+            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK( clPopupManager.POPUP_ID_OK_A, 
             clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx],
             clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], 
             clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], 
@@ -470,7 +470,7 @@ public class clMissionInterface : MonoBehaviour
     public void NTF_MISSIONS_INTERFACE_INCENTIVISED_VIDEO_FAILED()
     {
         KillVideoRewardPopup();
-        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK( 0, 
+        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK( clPopupManager.POPUP_ID_OK_A, 
         clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx],
         clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], 
         clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],  

@@ -384,7 +384,7 @@ public class clPopupDailyReward : clPopup
 
 
 
-        if (clGameRefs.pMenuManager.pScript.activeSubMenuIndex == 0)
+        if (clGameRefs.pMenuManager.pScript.activeSubMenuIndex == clMenuManager.SUB_IDX_MAIN_MENU)
         {
             clNotificationCenter.PostNotification(this, "NTF_MISSION_INTERFACE_REFRESH_STATUS");
         }
@@ -453,7 +453,7 @@ public class clPopupDailyReward : clPopup
 
 
         clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(
-            7,
+            clPopupManager.POPUP_ID_EARNED_STARS,
             clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx],
             clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx],
             clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],

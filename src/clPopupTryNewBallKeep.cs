@@ -199,7 +199,7 @@ public class clPopupTryNewBallKeep : clPopup {
 			return;
 		}
 		
-		videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(5 , 
+		videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_NO_BUTTONS_SPINNER , 
 			clLocStrings.cLST_POPUP_TITLE_FREE_STARS[clGameData.pLocalization.pLanguageIdx],
 			clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT[clGameData.pLocalization.pLanguageIdx],
 			string.Empty,
@@ -222,7 +222,7 @@ public class clPopupTryNewBallKeep : clPopup {
 			clGameRefs.pAdManager.mShowVideo();
 		}else{
 			
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0 , 
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A , 
 				clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx],
 				clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx],
 				clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],
@@ -235,7 +235,7 @@ public class clPopupTryNewBallKeep : clPopup {
 		KillVideoRewardPopup();
 		
 		
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0 , 
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A , 
 			clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx],
 			clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx],
 			clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx],

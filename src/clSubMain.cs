@@ -49,7 +49,7 @@ public class clSubMain : clSubMenu
         clSubGameOver.PlayMusicMenu ();
 
         if (clPopupDailyReward.ShouldFireDailyRewardPopup ()) {
-            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons (23, string.Empty, string.Empty, string.Empty, false, 0f, true);
+            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons (clPopupManager.POPUP_ID_DAILY_REWARD, string.Empty, string.Empty, string.Empty, false, 0f, true);
         } else {
             if (VerifyBallsCanBePurchasedNow ()) {
                 ballAvailableToUnlock = true;
@@ -110,7 +110,7 @@ public class clSubMain : clSubMenu
         }
 
         clPopupTryNewBallAsk.BallToBeShowcasedIndex = productToBuy;
-        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNo(21, string.Empty, string.Empty, string.Empty, string.Empty,"NTF_SUB_MAIN_TRY_NEW_BALL_ASK_RESULT", false);
+        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupYesNo(clPopupManager.POPUP_ID_TRY_NEW_BALL_ASK, string.Empty, string.Empty, string.Empty, string.Empty,"NTF_SUB_MAIN_TRY_NEW_BALL_ASK_RESULT", false);
 
         SpringOutComponents ();
         bypassSpringOutComponents = true;
@@ -121,7 +121,7 @@ public class clSubMain : clSubMenu
     public void NTF_SUB_MAIN_TRY_NEW_BALL_ASK_RESULT (clNotification n) {
         int aResult = (int) n.pData ["result"];
         switch (aResult) {
-        case 0: {
+        case clPopupManager.RESULT_BTN_A: {
 
                 clEngine.tryNewBallModeActive = true;
                 clEngine.tryNewBallModeProductID = clPopupTryNewBallAsk.BallToBeShowcasedIndex;
@@ -129,7 +129,7 @@ public class clSubMain : clSubMenu
 
             }
             break;
-        case 1: {
+        case clPopupManager.RESULT_BTN_B: {
 
 
                 clGameRefs.pGameManager.mMenuPlay ();
@@ -219,13 +219,13 @@ public class clSubMain : clSubMenu
             clSubShop.seekBallToUnlock = true;
         }
 
-        clGameRefs.pMenuManager.pScript.RequestMenuIndex(5);
+        clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_SHOP);
     }
 
     public void NTF_BTN_SETTINGS()
     {
         willExit = true;
-        clGameRefs.pMenuManager.pScript.RequestMenuIndex(1);
+        clGameRefs.pMenuManager.pScript.RequestMenuIndex(clMenuManager.SUB_IDX_OPTIONS);
     }
 
     public void NTF_BTN_LIKE()
@@ -264,7 +264,7 @@ public class clSubMain : clSubMenu
 
     public static bool VerifyInternetWithFeedbackPopup () {
         if (!clAndroidTools.mIsConnected ()) {
-            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_NO_INTERNET[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_NO_INTERNET[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
             return false;
         }
         return true;

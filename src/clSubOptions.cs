@@ -228,7 +228,7 @@ public class clSubOptions : clSubMenu
     {
         pCheatCount = 0;
 
-        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(23, string.Empty, string.Empty, string.Empty, false, 0f, true);
+        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_DAILY_REWARD, string.Empty, string.Empty, string.Empty, false, 0f, true);
     }
 
     public void NTF_BTN_NIGHTMODE()
@@ -253,7 +253,7 @@ public class clSubOptions : clSubMenu
 
     public void NTF_BACK_BTN_PRESSED()
     {
-        clMenuManager.GetInstance().RequestMenuIndex(0);
+        clMenuManager.GetInstance().RequestMenuIndex(clMenuManager.SUB_IDX_MAIN_MENU);
     }
 
     public void NTF_BTN_LANGUAGE()
@@ -336,7 +336,7 @@ public class clSubOptions : clSubMenu
                 this.UpdatePurchaseInterface();
                 break;
             case 2:
-                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
                 break;
         }
     }
@@ -348,10 +348,10 @@ public class clSubOptions : clSubMenu
         {
             case 1:
                 this.UpdatePurchaseInterface();
-                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ALERT[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTIONS_HAVE_BEEN_RESTORED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, clLocStrings.cLST_POPUP_TITLE_ALERT[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTIONS_HAVE_BEEN_RESTORED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
                 break;
             case 2:
-                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+                clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clPopupManager.POPUP_ID_OK_A, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
                 break;
         }
     }
@@ -382,7 +382,7 @@ public class clSubOptions : clSubMenu
             return;
         }
 
-        videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons (5, clLocStrings.cLST_POPUP_TITLE_FREE_STARS [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT [clGameData.pLocalization.pLanguageIdx], string.Empty, false, 0, true);
+        videoRewardWaitPopup_ID = clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons (clPopupManager.POPUP_ID_NO_BUTTONS_SPINNER, clLocStrings.cLST_POPUP_TITLE_FREE_STARS [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_WAIT [clGameData.pLocalization.pLanguageIdx], string.Empty, false, 0, true);
         clGameRefs.pAdManager.mRequestVideo ("NTF_OPTIONS_INCENTIVISED_VIDEO_AVAILABLE", "NTF_OPTIONS_INCENTIVISED_REWARD_COMPLETE", "NTF_OPTIONS_INCENTIVISED_VIDEO_FAILED");
     }
 
@@ -391,18 +391,18 @@ public class clSubOptions : clSubMenu
         if (clGameRefs.pAdManager.mIsVideoLoaded ()) {
             clGameRefs.pAdManager.mShowVideo ();
         } else {
-            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK (0, clLocStrings.cLST_POPUP_TITLE_OOPS [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK [clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+            clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK (clPopupManager.POPUP_ID_OK_A, clLocStrings.cLST_POPUP_TITLE_OOPS [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK [clGameData.pLocalization.pLanguageIdx], string.Empty, true);
         }
     }
 
     public void NTF_OPTIONS_INCENTIVISED_VIDEO_FAILED() {
         KillVideoRewardPopup ();
-        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK (0, clLocStrings.cLST_POPUP_TITLE_OOPS [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK [clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK (clPopupManager.POPUP_ID_OK_A, clLocStrings.cLST_POPUP_TITLE_OOPS [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER [clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK [clGameData.pLocalization.pLanguageIdx], string.Empty, true);
     }
 
     public void NTF_OPTIONS_INCENTIVISED_REWARD_COMPLETE() {
         clPopupSpinner.notificationAfterPopupClose = "NTF_OPTIONS_REEVALUATE_VIDEO_REWARD";
-        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(16, string.Empty, string.Empty, string.Empty, false, 0f, true);
+        clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupNoButtons(clPopupManager.POPUP_ID_REWARD_SPINNER, string.Empty, string.Empty, string.Empty, false, 0f, true);
     }
 
     public void NTF_OPTIONS_REEVALUATE_VIDEO_REWARD() {
