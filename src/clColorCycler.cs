@@ -317,7 +317,7 @@ public class clColorCycler : MonoBehaviour
 				}
 				
 				//Reached end of state, so transition
-				if(vSignal == 1)
+				if(vSignal == clInterpolator.DIR_CHANGED)
 				{
 					currentColorIndex++;
 					if(currentColorIndex >= colorsArray.Length)
@@ -425,7 +425,7 @@ public class clColorCycler : MonoBehaviour
 				}
 				
 				//Reached end of state, so transition
-				if(vSignal == 1)
+				if(vSignal == clInterpolator.DIR_CHANGED)
 				{
 					currentColorIndex++;
 					if(currentColorIndex >= colorsArray.Length)

@@ -238,37 +238,37 @@ public class clEngine : MonoBehaviour {
 
 				case 10:
 					MOD_Sky_Red = true;
-					clGameRefs.pMainCamera.pScript.SetCustomColor(0);
+					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_RED);
 					abilityFound = true;
 					break;
 
 				case 11:
 					MOD_Sky_Purple = true;
-					clGameRefs.pMainCamera.pScript.SetCustomColor(1);
+					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_PURPLE);
 					abilityFound = true;
 					break;
 
 				case 12:
 					MOD_Sky_Green = true;
-					clGameRefs.pMainCamera.pScript.SetCustomColor(2);
+					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_GREEN);
 					abilityFound = true;
 					break;
 
 				case 13:
 					MOD_Sky_Blue = true;
-					clGameRefs.pMainCamera.pScript.SetCustomColor(3);
+					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_BLUE);
 					abilityFound = true;
 					break;
 
 				case 14:
 					MOD_Sky_Yellow = true;
-					clGameRefs.pMainCamera.pScript.SetCustomColor(4);
+					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_YELLOW);
 					abilityFound = true;
 					break;
 
 				case 15:
 					MOD_Sky_Pink = true;
-					clGameRefs.pMainCamera.pScript.SetCustomColor(5);
+					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_PINK);
 					abilityFound = true;
 					break;
 
@@ -498,7 +498,7 @@ public class clEngine : MonoBehaviour {
 			case STATE_START_GAME:
 				elapsedTime += Time.deltaTime;
 				maestro.Process();
-				if((elapsedTime >= 0.25f) && (maestro.currentState == 0)) {
+				if((elapsedTime >= 0.25f) && (maestro.currentState == clMaestro.STATE_IDLE)) {
 					elapsedTime = 0.0f;
 					currentState = STATE_IDLE;
 				}
@@ -510,7 +510,7 @@ public class clEngine : MonoBehaviour {
 				enemyFactory.Process();
 				enemyDispenser.Process();
 
-				if(maestro.currentState == 333) {
+				if(maestro.currentState == clMaestro.STATE_GAME_OVER) {
 					if(dumData) Debug.Log("ENGINE: GAME OVER!");
 					FinishObjects();
 					currentState = STATE_DEAD;

@@ -46,7 +46,7 @@ public class clInterpolator
 	{
 
 
-		int event_ = 0;
+		int event_ = INTERPOLATING;
 		if (this.currentState == STATE_PAUSED) {
 			return event_;
 		}
@@ -66,7 +66,7 @@ public class clInterpolator
             deltaTime = 0.016f;
         }
 
-		event_ = 0;
+		event_ = INTERPOLATING;
 
 		//if its starting the wave we'll wait the startingDelay
 		if (waveState == 0) {

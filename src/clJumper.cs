@@ -201,7 +201,7 @@ public class clJumper : MonoBehaviour
 		{
 		case ePlayerState.INIT:
 				
-			if( maestro.currentState == 0 ) 
+			if( maestro.currentState == clMaestro.STATE_IDLE ) 
 			{	
 				currentState = ePlayerState.RAY_DRIVE;
 				if( headStartMode == true )

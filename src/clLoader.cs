@@ -49,7 +49,7 @@ public class clLoader : MonoBehaviour {
 			GameObject obj = Instantiate(Resources.Load(name)) as GameObject;
 			if (obj != null) {
 				obj.name = aParticle;
-				obj.transform.parent =  clGameRefs.pPlayfield.pScript.mGetParentFolder(100);
+				obj.transform.parent =  clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameDefs.cGAME_ELEMENT_PARTICLE);
 				obj.transform.position = new Vector3(0.0f, 0.0f, -50.0f);
 			}
 		}

@@ -114,7 +114,7 @@ public static readonly string[] cCOLOR_NAME = new string[]
 
   //2019
   public static int burstPowerupPopCounter = 0;
-  public static int burstPowerupPopTarget = 5;
+  public static int burstPowerupPopTarget = cPOWERUP_BURST_BASE_FREQUENCY;
 
   public clBestScoreLocator bestScoreLocator;
 
@@ -366,7 +366,7 @@ public static int obstacleVirtualScore = 0;
 		{
 			coinPopCounter = 0;
 
-			int enemyID = enemyDispenser.SpawnEnemy(0);
+			int enemyID = enemyDispenser.SpawnEnemy(clEnemyFactory.cENEMY_COIN);
 
 			if (enemyID == -1)
 			{
@@ -390,7 +390,7 @@ public static int obstacleVirtualScore = 0;
 			burstPowerupPopCounter = 0;
 			burstPowerupPopTarget = cPOWERUP_BURST_BASE_FREQUENCY + UnityEngine.Random.Range(0, 10);
       
-			int enemyID = enemyDispenser.SpawnEnemy(1);
+			int enemyID = enemyDispenser.SpawnEnemy(clEnemyFactory.cENEMY_A);
 
 			if (enemyID == -1)
 			{
@@ -481,7 +481,7 @@ public static int obstacleVirtualScore = 0;
 				stepsArray[0].patternData.GenerateObstaclePath(true);
 				stepsArray[0].SetAllObstaclesOpaque();
 				stepsArray[0].wasAttached = true;
-				stepsArray[0].terminatorMethod = 0;
+				stepsArray[0].terminatorMethod = clStep.cMETHOD_A;
 				stepsArray[0].SetupTerminatorMesh();
 
 			        stepsArray[0].SetupCurveColliders();//2019

@@ -60,7 +60,7 @@ static public bool isIphoneX = false;
 	void Start()
 	{
 
-		 float aspect = pCamera.aspect / 0.7496617f;
+		 float aspect = pCamera.aspect / clGameDefs.cASPECT_RATIO;
 
           aspect = (aspect - 1) * 2;
 

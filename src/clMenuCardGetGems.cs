@@ -214,7 +214,7 @@ public class clMenuCardGetGems : clMenuCard
 	{
 		// The target time is one minute from now and is saved to the profile before the visuals
 		// are refreshed.
-		System.DateTime timerStamp = System.DateTime.Now.AddMinutes(1);
+		System.DateTime timerStamp = System.DateTime.Now.AddMinutes(cDEFAULT_VIDEO_REWARD_TIMER_VALUE);
 		clGameRefs.pProfileManager.mSetVideoRewardTargetTime (timerStamp);
 		clGameRefs.pProfileManager.mSaveData ();
 

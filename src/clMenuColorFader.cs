@@ -164,7 +164,7 @@ public class clMenuColorFader : MonoBehaviour
 							Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentIntepolationValue));
 			}
 		
-			if(finished == 1){	
+			if(finished == clInterpolator.DIR_CHANGED){	
 				switch(style){
 					case STYLE.STYLE_DEFAULT:
 						previousState = currentState;
@@ -211,7 +211,7 @@ public class clMenuColorFader : MonoBehaviour
 							Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentIntepolationValue));
 			}
 			
-			if(finished2 == 1){
+			if(finished2 == clInterpolator.DIR_CHANGED){
 				switch(style){
 					case STYLE.STYLE_DEFAULT:
 						previousState = currentState;

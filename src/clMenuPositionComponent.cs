@@ -76,10 +76,10 @@ public class clMenuPositionComponent : MonoBehaviour
 	
 	void UpdateWorkingTimePositionVariables(){
 		if(useWorldPosition){
-			float showingPositionOffset = pOriginalShowingOffset * pCamera.aspect / 0.7496617f;
+			float showingPositionOffset = pOriginalShowingOffset * pCamera.aspect / clGameDefs.cASPECT_RATIO;
 			pWorkingShowingPosition = new Vector2(showingPositionOffset, showingPosition.y);
 		
-			float hiddenPositionOffset = pOriginalHiddingOffset * pCamera.aspect / 0.7496617f;
+			float hiddenPositionOffset = pOriginalHiddingOffset * pCamera.aspect / clGameDefs.cASPECT_RATIO;
 			pWorkingHiddenPosition = new Vector2(hiddenPositionOffset, hiddenPosition.y);
 		}
 		else {

@@ -175,7 +175,7 @@ public class clMenuScaler : MonoBehaviour
 				}
 
 				//Complete
-				if( ret == 1 )
+				if( ret == clInterpolator.DIR_CHANGED )
 				{
 					switch( style )
 					{
@@ -252,7 +252,7 @@ public class clMenuScaler : MonoBehaviour
 				}
 
 				//Complete
-				if( ret == 1 )
+				if( ret == clInterpolator.DIR_CHANGED )
 				{
 					switch( style )
 					{

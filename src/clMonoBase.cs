@@ -39,7 +39,7 @@ public class clMonoBase : MonoBehaviour {
 				aObject.name = aParticle;
 
 				if (!aLocal) {
-					aObject.transform.parent   = clGameRefs.pPlayfield.pScript.mGetParentFolder(100);
+					aObject.transform.parent   = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameDefs.cGAME_ELEMENT_PARTICLE);
 					aObject.transform.position = aPosition;
 					aObject.transform.rotation = aRotation;
 				} else {
@@ -70,7 +70,7 @@ public class clMonoBase : MonoBehaviour {
 				aObject.name = aParticle;
 				
 				if (!aLocal) {
-					aObject.transform.parent   = clGameRefs.pPlayfield.pScript.mGetParentFolder(100);
+					aObject.transform.parent   = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameDefs.cGAME_ELEMENT_PARTICLE);
 					aObject.transform.position = aPosition;
 				} else {
 					if (aLocal == true) {

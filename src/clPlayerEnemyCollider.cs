@@ -10,11 +10,11 @@ public class clPlayerEnemyCollider : MonoBehaviour {
         {
             switch (enemy.factoryType)
             {
-                case 0:
+                case clEnemyFactory.cENEMY_COIN:
                     enemy.NotifyTakeDamage(1);
                     break;
 
-                case 1:
+                case clEnemyFactory.cENEMY_A:
                     enemy.NotifyTakeDamage(1);
                     break;
             }

@@ -28,11 +28,11 @@ public class clPlayfield : MonoBehaviour {
         // evaluate game object type
         switch (aType) {
             // balls
-            case 0:
+            case clGameDefs.cGAME_ELEMENT_BALL:
                 return pFolder.pBalls;
 
             // particles
-            case 100:
+            case clGameDefs.cGAME_ELEMENT_PARTICLE:
                 return pFolder.pParticles;
 
             // return none

@@ -254,7 +254,7 @@ public class clPopupSpinner : clPopup {
 			GameObject o = Instantiate(Resources.Load(particleSource)) as GameObject;
 			if(o != null){
 				o.name = aParticle;
-				o.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(100);
+				o.transform.parent = clGameRefs.pPlayfield.pScript.mGetParentFolder(clGameDefs.cGAME_ELEMENT_PARTICLE);
 				o.transform.position = aPosition;
 			}
 		}
