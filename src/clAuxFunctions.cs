@@ -179,7 +179,7 @@ public class clAuxFunctions
 		TimeSpan vResult = new TimeSpan(0);
 		
         int vSecs = (int)Time.realtimeSinceStartup - aOffset;
-        DateTime vCurrentDate = aStartDate.AddSeconds((double)vSecs);
+        DateTime vCurrentDate = aStartDate.AddSeconds(vSecs);
         DateTime vEndDate = aStartDate.AddDays(1);
         vEndDate = new DateTime(vEndDate.Year, vEndDate.Month, vEndDate.Day);
 		

@@ -44,7 +44,7 @@ public class clEnemyFactory : MonoBehaviour
 			//replicate selected enemy prefab
 			for (int j = 0; j < enemyTypeCacheCount[enemyTypeIndex]; j++)
 			{
-				GameObject enemyClone = (GameObject) GameObject.Instantiate (enemyPrefabs[enemyTypeIndex].gameObject);
+				GameObject enemyClone = GameObject.Instantiate (enemyPrefabs[enemyTypeIndex].gameObject);
 
 				//set clone gameobject's name and parent
 				enemyClone.name = enemyPrefabs[enemyTypeIndex].name + j.ToString ();

@@ -28,7 +28,7 @@ public class clGameManager : MonoBehaviour
     {
         GameObject lSource;
 
-        lSource = Instantiate ((GameObject)Resources.Load (clGameDefs.cPREFAB_ENGINE_NAME)) as GameObject;
+        lSource = Instantiate ((GameObject)Resources.Load (clGameDefs.cPREFAB_ENGINE_NAME));
         lSource.name = clGameDefs.cPREFAB_ENGINE_NAME;
 
         //  Create holder and instantiate game object from prefab.
@@ -43,7 +43,7 @@ public class clGameManager : MonoBehaviour
         GameObject lSource;
 
         //  Instantiate game object from prefab.
-        lSource = Instantiate ((GameObject)Resources.Load (clGameDefs.cPREFAB_HUD_NAME)) as GameObject;
+        lSource = Instantiate ((GameObject)Resources.Load (clGameDefs.cPREFAB_HUD_NAME));
 
         //  Create holder and instantiate game object from prefab.
         clGameRefs.pHUD = new clGenericHolder<clHUD> ();

@@ -357,7 +357,7 @@ public class clMissionSystem : MonoBehaviour
 		//evaluate the mission first (sending back to specialized mission class the received parameters as related to the mission)		
 		if (clMissionDefs.missionDefinitions[missionID].evaluateConditionsCallBack != null)
 		{
-			missionReplyStatus = clMissionDefs.missionDefinitions[missionID].evaluateConditionsCallBack ( (int) eventName, paramCount, paramData); 
+			missionReplyStatus = clMissionDefs.missionDefinitions[missionID].evaluateConditionsCallBack ( eventName, paramCount, paramData); 
 		}
 		
 		//check mission evaluation result status
@@ -556,7 +556,7 @@ public class clMissionSystem : MonoBehaviour
 	                    int slotMissionID = clMissionSystem.missionSlot.missionID; 
 	                    
 	                    //instance object
-						GameObject feedbackObject = GameObject.Instantiate(manager.feedbackPrefab) as GameObject;
+						GameObject feedbackObject = GameObject.Instantiate(manager.feedbackPrefab);
 
 	                    if (feedbackObject != null)
 	                    {

@@ -70,7 +70,7 @@ public class clPopup : MonoBehaviour
 
 	public void AttachShadow()
 	{
-		GameObject newShadow = MonoBehaviour.Instantiate( managerRef.pShadowPrefab.gameObject ) as GameObject;
+		GameObject newShadow = MonoBehaviour.Instantiate( managerRef.pShadowPrefab.gameObject );
 		newShadow.transform.position += new Vector3(0.0f,0.0f,this.zOrder+1);
 
 		shadowInstance = newShadow.GetComponent<clFadeShadow>();

@@ -306,7 +306,7 @@ public class clSoundManager : MonoBehaviour {
 
 	public void mPlaySound(int aIdx, float aDelay, float aVolume) {
 		aVolume													= Mathf.Clamp(aVolume, 0f, 100f);
-		aVolume													= (aVolume > 0) ? pCapabilities.pSound.pVolume * aVolume / 100 : (float)0;
+		aVolume													= (aVolume > 0) ? pCapabilities.pSound.pVolume * aVolume / 100 : 0;
 		mPlaySound(aIdx, false, aDelay, aVolume, enFade.Null, 0, 0);
 	}
 

@@ -707,7 +707,7 @@ public class clSwipeControl : MonoBehaviour
 		int blockIndex = blocks.Count;
 		GameObject go = new GameObject("SwipeBlock" + blockIndex);
 		
-		clSwipeControlBlock newSwipeControlBlock = go.AddComponent<clSwipeControlBlock>() as clSwipeControlBlock;
+		clSwipeControlBlock newSwipeControlBlock = go.AddComponent<clSwipeControlBlock>();
 		if (newSwipeControlBlock == null)
 		{
 			Debug.Log("ERROR: Unable to attach swipe control block script do block: " + go.name);
