@@ -8,9 +8,8 @@ public class clAndroidTools : UnityEngine.MonoBehaviour {
 	{
 		IntPtr versionClass = AndroidJNI.FindClass ("android.os.Build$VERSION");
 		IntPtr SDK_INT = AndroidJNI.GetStaticFieldID (versionClass, "SDK_INT", "I");
-		int sdkInt = AndroidJNI.GetStaticIntField(versionClass, SDK_INT);
 		
-		return sdkInt;
+		return AndroidJNI.GetStaticIntField(versionClass, SDK_INT);
 	}
 
     public static bool mIsConnected()
@@ -33,9 +32,7 @@ public class clAndroidTools : UnityEngine.MonoBehaviour {
         if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass clJavaAndroidTools = new AndroidJavaClass("com.cyvivel.unityandroidtools.AndroidTools");
-            string AndroidLocale = string.Empty;
-            AndroidLocale = clJavaAndroidTools.CallStatic<string>("mGetLocaleLanguageCode");
-            return AndroidLocale;
+            return clJavaAndroidTools.CallStatic<string>("mGetLocaleLanguageCode");
         }
         else
         {
@@ -48,9 +45,7 @@ public class clAndroidTools : UnityEngine.MonoBehaviour {
         if (Application.platform == RuntimePlatform.Android)
         {
             AndroidJavaClass clJavaAndroidTools = new AndroidJavaClass("com.cyvivel.unityandroidtools.AndroidTools");
-            string AndroidLocale = string.Empty;
-            AndroidLocale = clJavaAndroidTools.CallStatic<string>("mGetLocaleCountryCode");
-            return AndroidLocale;
+            return clJavaAndroidTools.CallStatic<string>("mGetLocaleCountryCode");
         }
         else
         {

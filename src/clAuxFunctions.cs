@@ -68,8 +68,7 @@ public class clAuxFunctions
         Vector3 vVectorB = aRotationB * Vector3.forward;
         float vAngleA = Mathf.Atan2(vVectorA.x, vVectorA.z) * Mathf.Rad2Deg;
         float vAngleB = Mathf.Atan2(vVectorB.x, vVectorB.z) * Mathf.Rad2Deg;
-        float vAngleC = Mathf.DeltaAngle(vAngleA, vAngleB);
-        return vAngleC;
+        return Mathf.DeltaAngle(vAngleA, vAngleB);
     }
 
     public static bool mRaycast(Vector3 aPosition, float aDistance, Vector3 aDirection, int aLayerMask, bool aDraw)
@@ -203,8 +202,7 @@ public class clAuxFunctions
             System.Net.HttpWebRequest vWebRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create("http://www.google.com");
             using (System.Net.HttpWebResponse vWebResponse = (System.Net.HttpWebResponse)vWebRequest.GetResponse())
             {
-                bool vResult = ((int)vWebResponse.StatusCode >= 200 && (int)vWebResponse.StatusCode < 299);
-                return vResult;
+                return ((int)vWebResponse.StatusCode >= 200 && (int)vWebResponse.StatusCode < 299);
             }
         }
         catch

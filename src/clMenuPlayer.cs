@@ -5,7 +5,6 @@ public class clMenuPlayer : MonoBehaviour
 	public GameObject theMesh;
 
 	void Start(){
-		int theme = clGameRefs.pProfileManager.mGetShopIndex();
-		theMesh.GetComponent<Renderer>().material = clThemeManager.GetInstance().playerMaterials[theme];
+		theMesh.GetComponent<Renderer>().material = clThemeManager.GetInstance().playerMaterials[clGameRefs.pProfileManager.mGetShopIndex()];
 	}
 }

@@ -88,8 +88,7 @@ public class clMissionInterface : MonoBehaviour
 
 	void SetupInterfaceForMissionsystemCurrentState()
 	{
-		clMissionSystem missionSystemInstance = clMissionSystem.GetInstance();
-		int missionSystemSlotState = missionSystemInstance.GetMissionSystemSlotState();
+		int missionSystemSlotState = clMissionSystem.GetInstance().GetMissionSystemSlotState();
 
 		// setup tex in states
 		stateCompleted.SetActive(false);

@@ -48,8 +48,7 @@ public class clPopupFunnyUnlock : clPopup
         clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_UNLOCK_PLAYER);
 
         // retrieve the ball to be unlocked and assign the appropriate material
-	    int ballId = BallToBeUnlockedIndex;
-        ball.GetComponent<Renderer>().material = clThemeManager.GetInstance().playerMaterials[ballId];
+        ball.GetComponent<Renderer>().material = clThemeManager.GetInstance().playerMaterials[BallToBeUnlockedIndex];
 
         // Disable buttons at first
         foreach (GameObject goButton in buttonsToActivate)

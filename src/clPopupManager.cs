@@ -106,8 +106,7 @@ public class clPopupManager: MonoBehaviour
 		else
 		{
 			// Activate MenuCamera
-			clMenuManager mManager = clMenuManager.GetInstance();
-			mManager.RequestEnableMenuCamera();
+			clMenuManager.GetInstance().RequestEnableMenuCamera();
 
 			popupGameObject.transform.parent = this.gameObject.transform;
 					

@@ -32,8 +32,7 @@ public class clPopupTryNewBallAsk : clPopup {
 		}
 
 		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PROMPT_TRY_NEW_BALL);
-		int targetIndex = BallToBeShowcasedIndex;
-		ball.GetComponent<Renderer>().material = clThemeManager.GetInstance().playerMaterials[targetIndex];
+		ball.GetComponent<Renderer>().material = clThemeManager.GetInstance().playerMaterials[BallToBeShowcasedIndex];
 
 		for (int i=0; i<buttonsToActivate.Length; i++) {
 			buttonsToActivate [i].SetActive (false);

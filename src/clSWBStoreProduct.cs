@@ -168,9 +168,8 @@ public class clSWBStoreProduct : clSwipeControlBlock {
 	}
 
 	void LoadBallTextureIntoProduct(bool disabled) {
-		int cIndex = this.productID;
 		if (!disabled) {
-			theMesh.GetComponent<Renderer> ().material = clThemeManager.GetInstance ().playerMaterials [cIndex];
+			theMesh.GetComponent<Renderer> ().material = clThemeManager.GetInstance ().playerMaterials [this.productID];
 		} else {
 			theMesh.GetComponent<Renderer> ().material = clThemeManager.GetInstance ().playerLockedMaterial;
 		}

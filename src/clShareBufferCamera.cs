@@ -63,8 +63,7 @@ public class clShareBufferCamera : MonoBehaviour
     {
         // zoom out just enough to fit everything on screen
         // the height is fixed, the width is calculated with the widest possible aspect (diff than the widescreen one)
-        float screenHeight = 7.0f * Screen.height;
-        cam.orthographicSize = screenHeight / 1136;
+        cam.orthographicSize = 7.0f * Screen.height / 1136;
 
         grabFinished = false;
         grabScreenRequestFlag = true;

@@ -213,8 +213,7 @@ public class clStep : MonoBehaviour {
 
         int attachIndex = stepToAttach.terminatorMethod;
 
-        Vector3 targetPos = stepToAttach.methods[attachIndex].endAttachPoint.position;
-        transform.position = targetPos;
+        transform.position = stepToAttach.methods[attachIndex].endAttachPoint.position;
 
         transform.rotation = Quaternion.LookRotation(stepToAttach.methods[attachIndex].endAttachDirForward.position - stepToAttach.methods[attachIndex].endAttachPoint.position, stepToAttach.methods[attachIndex].endAttachDirUp.position - stepToAttach.methods[attachIndex].endAttachPoint.position);
 

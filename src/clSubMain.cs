@@ -119,8 +119,7 @@ public class clSubMain : clSubMenu
     }
 
     public void NTF_SUB_MAIN_TRY_NEW_BALL_ASK_RESULT (clNotification n) {
-        int aResult = (int) n.pData ["result"];
-        switch (aResult) {
+        switch ((int) n.pData ["result"]) {
         case clPopupManager.RESULT_BTN_A: {
 
                 clEngine.tryNewBallModeActive = true;

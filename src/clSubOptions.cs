@@ -467,8 +467,7 @@ public class clSubOptions : clSubMenu
     
     public void NTF_DBG_SKIPUNLOCK_MISSION()
     {
-        clMissionSystem missionSystem = clMissionSystem.GetInstance();
-        missionSystem.MoveToNextMission(true);
+        clMissionSystem.GetInstance().MoveToNextMission(true);
         clMissionSystem.UnlockCurrentMission();
     }
 
