@@ -55,7 +55,7 @@ public class clButton : MonoBehaviour {
         return false;
     }
 
-    private void mApplySprites()
+    private void mApplyStateScale()
     {
         switch(pControl.pState)
         {
@@ -77,7 +77,7 @@ public class clButton : MonoBehaviour {
                 if(pControl.pState != enControlState.Down)
                 {
                     pControl.pState = enControlState.Down;
-                    mApplySprites();
+                    mApplyStateScale();
                     if(mOnEventDown != null)
                     {
                         mOnEventDown();
@@ -94,7 +94,7 @@ public class clButton : MonoBehaviour {
                 if(pControl.pState == enControlState.Down)
                 {
                     pControl.pState = enControlState.Up;
-                    mApplySprites();
+                    mApplyStateScale();
                     if(mOnEventUp != null)
                     {
                         mOnEventUp();
@@ -109,7 +109,7 @@ public class clButton : MonoBehaviour {
 
             case enControlState.Null:
                 pControl.pState = enControlState.Null;
-                mApplySprites();                
+                mApplyStateScale();                
                 break;
         }
     }

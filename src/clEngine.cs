@@ -305,7 +305,7 @@ public class clEngine : MonoBehaviour {
 
 		if(abilityFound && !tutorialModeActive) {
 			powerPivot.SetActive(true);
-			clSWBStoreProduct.GetLocalizedBallPowerString(textParticleSpecialPower.txtText, productIndex);
+			clSWBStoreProduct.SetLocalizedBallPowerString(textParticleSpecialPower.txtText, productIndex);
 			textParticleSpecialPower.Activate();
 			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_PLAY_SPECIAL_BALL, 1, null);
 		}

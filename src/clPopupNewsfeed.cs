@@ -15,7 +15,7 @@ public class clPopupNewsfeed : clPopup
 	void Start ()
 	{
 		
-		mApplyProfilePicture(ref newsFeedImage);
+		mApplyNewsfeedPicture(ref newsFeedImage);
 	}
 
 	public override void SetCaption(string captionString)
@@ -46,7 +46,7 @@ public class clPopupNewsfeed : clPopup
 		buttonB.touchNotificationHash 		= popupID.ToString();
 	}
 	
-	public static void mApplyProfilePicture(ref Texture2D aTexture2D)
+	public static void mApplyNewsfeedPicture(ref Texture2D aTexture2D)
 	{
 		string _PhotoPath = clAuxFunctions.mGetApplicationSavePath() + "newsfeed.jpg";
 		if(File.Exists(_PhotoPath))
@@ -56,7 +56,7 @@ public class clPopupNewsfeed : clPopup
 		}
 	}
 	
-	public static void mApplyProfilePicture(ref SpriteRenderer aSpriteRenderer)
+	public static void mApplyNewsfeedPicture(ref SpriteRenderer aSpriteRenderer)
 	{
 		string _PhotoPath = clAuxFunctions.mGetApplicationSavePath() + "newsfeed.jpg";
 		if(File.Exists(_PhotoPath))

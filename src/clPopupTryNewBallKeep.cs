@@ -251,7 +251,7 @@ public class clPopupTryNewBallKeep : clPopup {
 		
 	protected void mFireParticle(string aParticle,Vector3 aPosition, bool aLocal )
 	{
-		bool flowerWorks = true;
+		bool local = true;
 		if(aParticle.Length > 0){
 			string particleSource = "Particles/PAR_"+aParticle;
 			GameObject o = Instantiate(Resources.Load(particleSource)) as GameObject;
@@ -260,7 +260,7 @@ public class clPopupTryNewBallKeep : clPopup {
 				if (!aLocal){
 					o.transform.position = aPosition;
 				}else{
-					if (aLocal == flowerWorks){
+					if (aLocal == local){
 						o.transform.localPosition = aPosition;					
 					}
 				}

@@ -140,7 +140,7 @@ public class clSWBStoreProduct : clSwipeControlBlock {
 			this.txtCategoryDesc.color = colorSpecial;
 			this.txtPowerDesc.color = colorSpecial;
 			this.txtCategoryDesc.text = clLocStrings.cLST_SUB_SHOP_CATEGORY_SPECIAL [clGameData.pLocalization.pLanguageIdx];
-			GetLocalizedBallPowerString (this.txtPowerDesc, productID);
+			SetLocalizedBallPowerString (this.txtPowerDesc, productID);
 			if (!purchased) {
 				this.notPurchasedPivot.SetActive (true);
 				this.specialPurchasePivot.SetActive (true);
@@ -155,7 +155,7 @@ public class clSWBStoreProduct : clSwipeControlBlock {
 			this.txtCategoryDesc.color = colorUltimate;
 			this.txtPowerDesc.color = colorUltimate;
 			this.txtCategoryDesc.text = clLocStrings.cLST_SUB_SHOP_CATEGORY_ULTIMATE [clGameData.pLocalization.pLanguageIdx];
-			GetLocalizedBallPowerString (this.txtPowerDesc, productID);
+			SetLocalizedBallPowerString (this.txtPowerDesc, productID);
 			if (!purchased) {
 				this.notPurchasedPivot.SetActive (true);
 				this.ultimatePurchasePivot.SetActive (true);
@@ -175,7 +175,7 @@ public class clSWBStoreProduct : clSwipeControlBlock {
 		}
 	}
 
-	public static void GetLocalizedBallPowerString(TextMesh t, int productID) {
+	public static void SetLocalizedBallPowerString(TextMesh t, int productID) {
 		switch (clSubShop.cProductMetaData[productID].power) {
 		case eBallPower.NONE :
 			t.text = string.Empty;

@@ -239,7 +239,7 @@ public class HelperComponentTests : GameTest
 		Directory.CreateDirectory(SaveDir);
 		File.WriteAllBytes(Path.Combine(SaveDir, "newsfeed.jpg"), photo.EncodeToPNG());
 		SpriteRenderer sr = new GameObject("Newsfeed").AddComponent<SpriteRenderer>();
-		clPopupNewsfeed.mApplyProfilePicture(ref sr);
+		clPopupNewsfeed.mApplyNewsfeedPicture(ref sr);
 		Assert.Equal(new Rect(0, 0, 8, 4), sr.sprite.rect);
 	}
 
