@@ -6,7 +6,7 @@ public class clJumper : MonoBehaviour
 {	
     public const string cPREFAB_PLAYERS_PATH = "Game/Players/";
     public static Vector3 cDEFAULT_POS = new Vector3( 0.0f, 0.63f, 1.0f );
-    public const float collisionToleranceMin = 0.1f;
+    public const float jumpShadowShrink = 0.1f;
     public const float collisionToleranceMax = 0.9f;
 
     public bool DEBUG_changeState;
@@ -256,7 +256,7 @@ public class clJumper : MonoBehaviour
             if( isJumping == true )
             {
                 float p_t = clInterpolator.LinearToSquareInterpolation( jumpInterpolation );
-                theShadow.transform.localScale = new Vector3( 0.2f - ( collisionToleranceMin * p_t ), 0.2f - ( collisionToleranceMin * p_t ), 1.0f );
+                theShadow.transform.localScale = new Vector3( 0.2f - ( jumpShadowShrink * p_t ), 0.2f - ( jumpShadowShrink * p_t ), 1.0f );
             }
 
 			// test for catastrophic failure

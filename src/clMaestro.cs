@@ -19,7 +19,7 @@ public class clMaestro : MonoBehaviour
 
   public const int cCOLOR_CYCLE_COUNT = 6;
   public const int cCOLOR_CYCLE_EARLY_COUNT = 1;
-  public const float MIN_SCREEN_Y_PERCENT = 0.2f;
+  public const float cSTEPS_TRANSPARENT_ALPHA = 0.2f;
   public const int cPOWERUP_BURST_BASE_FREQUENCY = 5;
 
   public int previousStepsColorIndex;
@@ -188,7 +188,7 @@ public static int obstacleVirtualScore = 0;
 
             stepsDefaultMaterial.color = mainColor;
 
-            stepsTranspDefaultMaterial.color = new Color(mainColor.r, mainColor.g, mainColor.b, MIN_SCREEN_Y_PERCENT);
+            stepsTranspDefaultMaterial.color = new Color(mainColor.r, mainColor.g, mainColor.b, cSTEPS_TRANSPARENT_ALPHA);
 
             stepsDefaultMaterial.SetColor("_EmissionColor", emisColor);
             stepsTranspDefaultMaterial.SetColor("_EmissionColor", emisColor);
@@ -242,7 +242,7 @@ public static int obstacleVirtualScore = 0;
         stepsTranspDefaultMaterial.color = new Color(cSTEPS_COLOR[index].pA.r, 
                                             cSTEPS_COLOR[index].pA.g, 
                                             cSTEPS_COLOR[index].pA.b, 
-                                            MIN_SCREEN_Y_PERCENT);
+                                            cSTEPS_TRANSPARENT_ALPHA);
 
 
         stepsDefaultMaterial.SetColor("_EmissionColor", cSTEPS_COLOR[index].pB);

@@ -67,7 +67,7 @@ public class clPopupSpinner : clPopup {
 		
 		elapsedTime = 0.0f;
 		currentState = STATE_BRING_IN_PRIZES;
-		force = 360.0f * (STATE_FINISHED + Random.Range(0,10));
+		force = 360.0f * (20 + Random.Range(0,10));
 		forceCap = 1600.0f;
 		drag = 0.975f;
 		currentAngle = 0.0f;
