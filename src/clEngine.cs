@@ -209,91 +209,91 @@ public class clEngine : MonoBehaviour {
 		if(!tryNewBallModeActive) {
 			switch(clSubShop.cProductMetaData[productIndex].power) {
 
-				case 1:
+				case eBallPower.HOPS_X2:
 					MOD_JumpPointsX2 = true;
 					abilityFound = true;
 					break;
 
-				case 2:
+				case eBallPower.HOPS_X3:
 					MOD_JumpPointsX3 = true;
 					abilityFound = true;
 					break;
 
-				case 3:
+				case eBallPower.HEADSTART_1000:
 					MOD_HeadStart = clSubShop.cProductMetaData[productIndex].paramInt;
 					abilityFound = true;
 					break;
 				
 				
-				case 4:
+				case eBallPower.HEADSTART_2000:
 					MOD_HeadStart = clSubShop.cProductMetaData[productIndex].paramInt;
 					abilityFound = true;
 					break;
 
-				case 5:
+				case eBallPower.HEADSTART_3000:
 					MOD_HeadStart = clSubShop.cProductMetaData[productIndex].paramInt;
 					abilityFound = true;
 					break;
 
 
-				case 10:
+				case eBallPower.CAM_COLOR_RED:
 					MOD_Sky_Red = true;
 					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_RED);
 					abilityFound = true;
 					break;
 
-				case 11:
+				case eBallPower.CAM_COLOR_PURPLE:
 					MOD_Sky_Purple = true;
 					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_PURPLE);
 					abilityFound = true;
 					break;
 
-				case 12:
+				case eBallPower.CAM_COLOR_GREEN:
 					MOD_Sky_Green = true;
 					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_GREEN);
 					abilityFound = true;
 					break;
 
-				case 13:
+				case eBallPower.CAM_COLOR_BLUE:
 					MOD_Sky_Blue = true;
 					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_BLUE);
 					abilityFound = true;
 					break;
 
-				case 14:
+				case eBallPower.CAM_COLOR_YELLOW:
 					MOD_Sky_Yellow = true;
 					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_YELLOW);
 					abilityFound = true;
 					break;
 
-				case 15:
+				case eBallPower.CAM_COLOR_PINK:
 					MOD_Sky_Pink = true;
 					clGameRefs.pMainCamera.pScript.SetCustomColor(clMainCamera.cCUSTOM_COLOR_PINK);
 					abilityFound = true;
 					break;
 
 
-				case 20:
+				case eBallPower.COLOR_CYCLE:
 					MOD_FastColorCycle = true;
 					abilityFound = true;
 					break;
 
-				case 25:
+				case eBallPower.DOUBLE_SPEED_BURST:
 					MOD_DoubleSpeedBurst = true;
 					abilityFound = true;
 					break;
 
-				case 30:
+				case eBallPower.SPEED_FAST:
 					scrollFactor = 1.25f;
 					abilityFound = true;
 					break;
 
-				case 31:
+				case eBallPower.SPEED_SLOW:
 					scrollFactor = 0.85f;
 					abilityFound = true;
 					break;
 
-				case 40:
+				case eBallPower.GEMS_X2:
 					MOD_CoinsX2 = true;
 					abilityFound = true;
 					break;
